@@ -1,0 +1,13 @@
+namespace CybeTro.Capture.Core.Model
+{
+      /// <summary>
+      /// Auto is 0, the value of a default-initialized field of this type.
+      /// </summary>
+      public enum EODeviceSupportedSourceTypes
+    {
+        Auto = 0,
+        Flatbed = 1,
+        Simplex = 2,
+        Duplex = 3
+    }
+}
