@@ -55,7 +55,7 @@ namespace CybeTro.Capture.Core.Log
         private static bool isTrace = false;
         private static bool isInfo = false;
         private static bool isWarning = false;
-        private static bool isError = false;
+        private static bool isError = true;
 
         private static LogSeverity severity = LogSeverity.Error;
 
@@ -66,10 +66,10 @@ namespace CybeTro.Capture.Core.Log
             {
                 severity = value;
 
-                isTrace   = ( (int)LogSeverity.Trace < (int)severity ? false : true );
-                isInfo    = ( (int)LogSeverity.Info < (int)severity ? false : true );
-                isWarning = ( (int)LogSeverity.Warning < (int)severity ? false : true );
-                isError   = ( (int)LogSeverity.Error < (int)severity ? false : true );
+                isTrace   = ( severity == LogSeverity.None || (int)LogSeverity.Trace < (int)severity ? false : true );
+                isInfo    = ( severity == LogSeverity.None || (int)LogSeverity.Info < (int)severity ? false : true );
+                isWarning = ( severity == LogSeverity.None || (int)LogSeverity.Warning < (int)severity ? false : true );
+                isError   = ( severity == LogSeverity.None || (int)LogSeverity.Error < (int)severity ? false : true );
             }
         }
 

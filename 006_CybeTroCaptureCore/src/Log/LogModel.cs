@@ -8,6 +8,14 @@ namespace CybeTro.Capture.Core.Log
     public enum LogSeverity
     {
         /// <summary>
+        /// Everything is logged, with the extended traces of the devices.
+        /// </summary>
+        Extended = -2,
+        /// <summary>
+        /// Everything is logged, while debugging.
+        /// </summary>
+        Debug = -1,
+        /// <summary>
         /// No logging enabled.
         /// </summary>
         None = 0,

@@ -8,6 +8,7 @@ namespace CybeTro.Capture.Core.Model
         /// TIFF is a separate member from TIF, with its own value.
         /// </summary>
         TIFF = 2,
-        PDF = 3
+        PDF = 3,
+        PNG = 4
     }
 }

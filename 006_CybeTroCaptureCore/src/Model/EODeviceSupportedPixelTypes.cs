@@ -1,11 +1,11 @@
 namespace CybeTro.Capture.Core.Model
 {
     /// <summary>
-    /// RGB is 0, so a default-initialized field of this type reads as RGB.
+    /// Color is 0, so a default-initialized field of this type reads as Color.
     /// </summary>
     public enum EODeviceSupportedPixelTypes
     {
-        RGB = 0,
+        Color = 0,
         Gray = 1,
         BW = 2
     }

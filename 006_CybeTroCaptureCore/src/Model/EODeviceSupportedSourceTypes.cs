@@ -7,7 +7,7 @@ namespace CybeTro.Capture.Core.Model
     {
         Auto = 0,
         Flatbed = 1,
-        Simplex = 2,
-        Duplex = 3
+        FeederSimplex = 2,
+        FeederDuplex = 3
     }
 }

@@ -10,17 +10,17 @@ namespace CybeTro.Capture.Core.Model
   public enum EOIndexMode
   {
     Default = 0X0,
-    Source = 0X2,
-    Type = 0X4,
-    ListType = 0x8,
-    UserLocation = 0x10,
+    SourceCode = 0X2,
+    TypeCode = 0X4,
+    TypeListBox = 0x8,
+    LocationCode = 0x10,
     StationLocation = 0x20,
-    Typism = 0x40,
+    Ignore = 0x40,
     Barcode = 0x80,
     UniqueKey = 0x100,
     Money = 0x200,
     /// <summary>
-    /// Biometric 0x210 is not a single bit: it equals Money | UserLocation.
+    /// Biometric 0x210 is not a single bit: it equals Money | LocationCode.
     /// </summary>
     Biometric = 0x210
   }

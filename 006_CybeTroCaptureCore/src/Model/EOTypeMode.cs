@@ -3,13 +3,13 @@ using System;
 namespace CybeTro.Capture.Core.Model
 {
     /// <summary>
-    /// Default is 0, so an uninitialized field of this type reads as Default.
+    /// Manual is 0, so an uninitialized field of this type reads as Manual.
     /// </summary>
     [Serializable]
     public enum EOTypeMode
     {
-        Default = 0,
-        ListItems = 1
+        Manual = 0,
+        Classifier = 1
     }
 
 }

@@ -20,7 +20,7 @@ namespace CybeTro.Capture.Core.ObjectModel
     /// </summary>
     /// <param name="sender">The source of the event.</param>
     /// <param name="e">The event data.</param>
-    public delegate void NotifyCollectionChangedEventHandler(object sender, NotifyCollectionChangedEventArgs e);
+    public delegate void NotifyCollectionChangedEventHandler(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e);
 
     /// <summary>
     /// Notifies listeners of dynamic changes, such as when items get added and removed or the whole list is refreshed.

@@ -8,8 +8,8 @@ namespace CybeTro.Capture.Core.ObjectModel {
     /// are marshalled to that control's UI thread.
     /// </summary>
     public class ObservableCollectionThreadSafe<T> : ObservableCollection<T> {
-        NotifyCollectionChangedEventHandler collectionChanged;
-        public override event NotifyCollectionChangedEventHandler CollectionChanged {
+        System.Collections.Specialized.NotifyCollectionChangedEventHandler collectionChanged;
+        public override event System.Collections.Specialized.NotifyCollectionChangedEventHandler CollectionChanged {
             add { collectionChanged += value; }
             remove { collectionChanged -= value; }
         }
@@ -19,7 +19,7 @@ namespace CybeTro.Capture.Core.ObjectModel {
             using(BlockReentrancy()) {
                 if(collectionChanged != null) {
                     var notifyCollectionChangedEventHandlers = collectionChanged.GetInvocationList();
-                    foreach(NotifyCollectionChangedEventHandler handler in notifyCollectionChangedEventHandlers) {
+                    foreach(System.Collections.Specialized.NotifyCollectionChangedEventHandler handler in notifyCollectionChangedEventHandlers) {
                         var control = handler.Target as Control;
                         if(control != null && control.InvokeRequired) {
                             // Invoke is synchronous, so the caller waits until the UI thread has
