@@ -86,7 +86,7 @@ namespace CybeTro.Capture
         {
             get
             {
-                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Northwind Labs" + Path.DirectorySeparatorChar + "CybeTro Capture" + Path.DirectorySeparatorChar + _instances.InstanceSelected.InstanceName);
+                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Northwind Labs" + Path.DirectorySeparatorChar + "CybeTro Capture" + Path.DirectorySeparatorChar + InstancesLoad.InstanceSelected.InstanceName);
             }
         }
 
@@ -140,7 +140,7 @@ namespace CybeTro.Capture
             try
             {
                 Uri ClientAddress = null;
-                Uri.TryCreate(Settings.Instance.ClientAddress, UriKind.Absolute, out ClientAddress);
+                Uri.TryCreate(instanceClientAddress, UriKind.Absolute, out ClientAddress);
                 response = this.InstanceSelectByInstanceName(ClientAddress.Segments[1].TrimEnd('/'));
             }
             catch

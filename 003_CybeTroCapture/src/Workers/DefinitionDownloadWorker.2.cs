@@ -3,12 +3,10 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using CybeTro.Capture.Core.Async.Worker;
-using CybeTro.Capture.Core.Auditor.Model;
 using CybeTro.Capture.Core.Globalization;
 using CybeTro.Capture.Core.Log;
 using CybeTro.Capture.Core.Model;
 using CybeTro.Capture.Core.Serialization;
-using CybeTro.Capture.Core.Serialization.Serializers;
 using CybeTro.Capture.Data;
 using CybeTro.Capture.Services.Client;
 using CybeTro.Capture.Core;
@@ -232,11 +230,11 @@ namespace CybeTro.Capture.Workers
                                 // because those steps look classes up in definition.Classes.
                                 if (rmwsClass.IsCapture)
                                 {
-                                    // An empty string falls back to a default name, "RGB", "JPG"
+                                    // An empty string falls back to a default name, "Color", "JPG"
                                     // or "Auto". Parsing ignores case. A name that is not a member
                                     // of the enum makes Enum.Parse throw, and the whole download
                                     // fails with the generic message.
-                                    EODeviceSupportedPixelTypes scantype = (EODeviceSupportedPixelTypes)Enum.Parse(typeof(EODeviceSupportedPixelTypes), rmwsClass.DocumentPixelType == "" ? "RGB" : rmwsClass.DocumentPixelType, true);
+                                    EODeviceSupportedPixelTypes scantype = (EODeviceSupportedPixelTypes)Enum.Parse(typeof(EODeviceSupportedPixelTypes), rmwsClass.DocumentPixelType == "" ? "Color" : rmwsClass.DocumentPixelType, true);
                                     EODeviceSupportedFileTypes filetype = (EODeviceSupportedFileTypes)Enum.Parse(typeof(EODeviceSupportedFileTypes), rmwsClass.DocumentType == "" ? "JPG" : rmwsClass.DocumentType, true);
                                     EODeviceSupportedSourceTypes sourcetype = (EODeviceSupportedSourceTypes)Enum.Parse(typeof(EODeviceSupportedSourceTypes), rmwsClass.DocumentSource == "" ? "Auto" : rmwsClass.DocumentSource, true);
 

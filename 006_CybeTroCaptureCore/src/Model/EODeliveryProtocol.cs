@@ -48,10 +48,10 @@ namespace CybeTro.Capture.Core.Model {
     public class EODeliveryProtocolItem : EntityObjectBase {
         private string _code;
         private string _name;
-        private int _columnSize;
+        private long _columnSize;
 
         public EODeliveryProtocolItem() : this(string.Empty, string.Empty, 0) { }
-        public EODeliveryProtocolItem(string code, string name, int columnSize) {
+        public EODeliveryProtocolItem(string code, string name, long columnSize) {
             _code = code;
             _name = name;
             _columnSize = columnSize;
@@ -77,7 +77,7 @@ namespace CybeTro.Capture.Core.Model {
             }
         }
 
-        public int ColumnSize {
+        public long ColumnSize {
             get { return _columnSize; }
             set {
                 if(_columnSize != value) {

@@ -99,13 +99,13 @@ namespace CybeTro.Capture.Core.Model
         }
 
         /// <summary>
-        /// The only way to set the version is through a constructor, because the setter is private.
-        /// It raises no change notification.
+        /// The setter is public so that XML serialization keeps the version. It raises no change
+        /// notification.
         /// </summary>
         public string TwainVersion
         {
             get { return _twainVersion; }
-            private set { _twainVersion = value; }
+            set { _twainVersion = value; }
         }
 
         public EOTextList PageSizes
