@@ -273,6 +273,22 @@ namespace CybeTro.Capture
             public HandlerAutomaticUpdate(CommandLine commandLine)
             {
                 _commandLine = commandLine;
+                try
+                {
+                    // O serviço de atualização grava a versão na primeira linha e as alterações nas seguintes.
+                    var file = Instances.ApplicationUpdateNotificationFile;
+                    if (System.IO.File.Exists(file))
+                    {
+                        var lines = System.IO.File.ReadAllLines(file);
+                        IsNewVersionAvailable = lines.Length > 0;
+                        Version = lines.FirstOrDefault();
+                        Changes = String.Join(Environment.NewLine, lines.Skip(1));
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Log.WriteWarning(String.Empty, String.Format("Unable to read the update notification. Error: {0}", ex.Message));
+                }
             }
 
             /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Security;
@@ -9,6 +10,10 @@ using CybeTro.Capture.Core.Async;
 using CybeTro.Capture.Core.Async.Worker;
 using CybeTro.Capture.Core.Globalization;
 using CybeTro.Capture.Core.Log;
+using CybeTro.Capture.Core.Model;
+using CybeTro.Capture.Views.Capture;
+using CybeTro.Capture.Views.Options;
+using CybeTro.Capture.Views.Report;
 using CybeTro.Capture.Workers;
 
 namespace CybeTro.Capture
@@ -26,9 +31,14 @@ namespace CybeTro.Capture
         private readonly Label _messageLabel = new Label { Name = "messageLabel", AutoSize = true, ForeColor = Color.Firebrick };
         private readonly TableLayoutPanel _loginPanel = new TableLayoutPanel { ColumnCount = 2, AutoSize = true, Anchor = AnchorStyles.None };
         private readonly Panel _contentPanel = new Panel { Dock = DockStyle.Fill };
+        private readonly ToolStrip _pagesToolStrip = new ToolStrip { Name = "pagesToolStrip", Visible = false };
         private readonly ToolStripStatusLabel _statusLabel = new ToolStripStatusLabel { Spring = true, TextAlign = ContentAlignment.MiddleLeft };
         private readonly ToolStripStatusLabel _userLabel = new ToolStripStatusLabel();
+        private readonly ToolStripStatusLabel _updateLabel = new ToolStripStatusLabel { Name = "updateLabel", Visible = false };
+        private readonly ToolStripStatusLabel _statisticsLabel = new ToolStripStatusLabel { Name = "statisticsLabel" };
+        private readonly List<IWorker> _backgroundWorkers = new List<IWorker>();
 
+        private NotifyIcon _notifyIcon;
         private string _userName;
         private SecureString _password;
         private string _locationName;
@@ -58,8 +68,11 @@ namespace CybeTro.Capture
 
             var statusStrip = new StatusStrip();
             statusStrip.Items.Add(_statusLabel);
+            statusStrip.Items.Add(_updateLabel);
+            statusStrip.Items.Add(_statisticsLabel);
             statusStrip.Items.Add(_userLabel);
             Controls.Add(_contentPanel);
+            Controls.Add(_pagesToolStrip);
             Controls.Add(statusStrip);
 
             // Portais já usados; o endereço de um novo portal é digitado.
@@ -69,6 +82,18 @@ namespace CybeTro.Capture
             else
                 _addressComboBox.Text = Settings.Instance.ClientAddress;
             _userTextBox.Text = UserProfiles.Instance.LastLoggedUser;
+
+            // Aviso de nova versão baixada pelo serviço de atualização.
+            var update = Instances.InstancesLoad.Commands.AutoUpdate;
+            if (update.IsNewVersionAvailable)
+            {
+                _updateLabel.Text = string.Format(Strings.GetString("Nova versão {0} disponível"), update.Version);
+                _updateLabel.ToolTipText = update.Changes;
+                _updateLabel.Visible = true;
+            }
+            // Outro portal só é acrescentado quando as regras do portal em uso permitem vários locais.
+            if (Instances.InstancesLoad.InstanceList.Count > 0 && !Settings.Instance.Rules.AllowMultipleLocations)
+                _addressComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
         }
 
         /// <summary>
@@ -160,7 +185,29 @@ namespace CybeTro.Capture
                 profile.LocationCode = Settings.Instance.Station.LocationCode;
                 profile.Definitions = download.Definitions;
                 profile.Save();
-                LoggedIn();
+                LocateDevices();
+            });
+        }
+
+        /// <summary>
+        /// Procura os dispositivos de captura da estação e lê as capacidades dos escolhidos no perfil
+        /// (ou dos primeiros encontrados).
+        /// </summary>
+        private void LocateDevices()
+        {
+            RunWorker<string, DeviceLocatorWorkerResult>("deviceLocator", new DeviceLocatorWorker(), located =>
+            {
+                Settings.Instance.Devices = located.Devices;
+                UserProfile profile = UserProfiles.Instance.ActiveProfile;
+                EODeviceScanner scanner = profile.GetScannerDevice();
+                EODeviceWebcam webcam = profile.GetWebcamDevice();
+                EODeviceFingerprint reader = profile.GetFingerprintDevice();
+                RunWorker<string, bool>("deviceManager", new DeviceManagerWorker(new DeviceManagerWorkerInputParams(Settings.Instance.Devices,
+                    scanner != null ? scanner.Name : string.Empty, webcam != null ? webcam.Name : string.Empty, reader != null ? reader.Name : string.Empty)), probed =>
+                {
+                    Settings.Instance.Save(Instances.InstancesLoad.InstanceSelected.InstanceName);
+                    LoggedIn();
+                });
             });
         }
 
@@ -171,6 +218,129 @@ namespace CybeTro.Capture
             _statusLabel.Text = string.Empty;
             _userLabel.Text = string.Format("{0} - {1} ({2}: {3})", _userName, _locationName, Strings.GetString("Estação"), Settings.Instance.Station.Id);
             Log.WriteInfo(Instances.InstancesLoad.InstanceSelected.InstanceName, string.Format("User {0} logged in at {1}", _userName, _locationName));
+            StartBackgroundServices();
+            ShowPages();
+        }
+
+        /// <summary>
+        /// Mostra a página de captura, e dá acesso ao relatório e às opções quando as regras do
+        /// portal permitem.
+        /// </summary>
+        private void ShowPages()
+        {
+            AcceptButton = null;
+            var capturePage = new CapturePageView();
+            _pagesToolStrip.Items.Clear();
+            _pagesToolStrip.Items.Add(new ToolStripButton(Strings.GetString("Captura"), null, delegate { ShowPage(capturePage); }) { Name = "captureButton" });
+            if (Settings.Instance.Rules.AllowReportButton)
+                _pagesToolStrip.Items.Add(new ToolStripButton(Strings.GetString("Relatório"), null, delegate { ShowPage(new ReportPageView(_userName, _password)); }) { Name = "reportButton" });
+            if (Settings.Instance.Rules.AllowOptionButton)
+                _pagesToolStrip.Items.Add(new ToolStripButton(Strings.GetString("Opções"), null, delegate { ShowPage(new OptionsPageView()); }) { Name = "optionsButton" });
+            _pagesToolStrip.Visible = true;
+            ShowPage(capturePage);
+        }
+
+        /// <summary>
+        /// Obtém a página mostrada.
+        /// </summary>
+        internal Control Page { get; private set; }
+
+        /// <summary>
+        /// Mostra a página; a de captura fica guardada com a captura em andamento, as outras são
+        /// descartadas.
+        /// </summary>
+        private void ShowPage(Control page)
+        {
+            if (Page != null && Page != page)
+            {
+                _contentPanel.Controls.Remove(Page);
+                if (!(Page is CapturePageView))
+                    Page.Dispose();
+            }
+            Page = page;
+            page.Dock = DockStyle.Fill;
+            _contentPanel.Controls.Add(page);
+        }
+
+        /// <summary>
+        /// Inicia os serviços de segundo plano que o parâmetro <c>-bs</c> permite (todos, por padrão):
+        /// envio dos lotes, limpeza do arquivo, informações do scanner da estação, estatísticas da fila.
+        /// </summary>
+        private void StartBackgroundServices()
+        {
+            var services = Settings.Instance.Commands.Options.ActiveBackgroundServices;
+            UserProfile profile = UserProfiles.Instance.ActiveProfile;
+
+            if ((services & CommandLineHandler.HandlerOptions.BackgroundServices.Upload) != 0)
+            {
+                var upload = new BatchUploadManagerInputParams(Settings.Instance.ClientAddress, Settings.Instance.ClientUploadAddress, _userName, _password)
+                {
+                    StationId = Settings.Instance.Station.Id,
+                    UploadPendingBatchesForcefully = Settings.Instance.Commands.Options.UploadPendingBatchesForcefully
+                };
+                StartBackgroundService<string, bool>("upload", new BatchUploadManagerWorker(upload), null);
+            }
+            if ((services & CommandLineHandler.HandlerOptions.BackgroundServices.Cleanup) != 0)
+            {
+                StartBackgroundService<string, bool>("cleanup", new CleanUpWorker(new CleanUpWorkerInputParams(profile.ImageArchiveFolder, Settings.Instance.Upload.MaxLocalCount)), null);
+            }
+            EODeviceScanner scanner = profile.GetScannerDevice();
+            if ((services & CommandLineHandler.HandlerOptions.BackgroundServices.Information) != 0 && scanner != null)
+            {
+                var information = new StationInformationWorkerInputParams(Settings.Instance.ClientAddress, _userName, _password, Settings.Instance.Station.Id, ApplicationInstance.Version)
+                {
+                    SerialNumber = scanner.SerialNumber,
+                    DeviceName = scanner.Name
+                };
+                StartBackgroundService<string, StationInformationWorkerResult>("information", new StationInformationWorker(information), null);
+            }
+            if ((services & CommandLineHandler.HandlerOptions.BackgroundServices.Statistics) != 0)
+            {
+                StartBackgroundService<StatisticsWorkerProgress, bool>("statistics", new StatisticsWorker(new StatisticsInputParams(profile.ImageQueueFolder, profile.ImageProtocolFolder, profile.ImageErrorFolder)),
+                    p => _statisticsLabel.Text = string.Format("{0}: {1}  {2}: {3}  {4}: {5}", Strings.GetString("Pendentes"), p.Pending, Strings.GetString("Protocolo"), p.Protocoling, Strings.GetString("Falhas"), p.Failed));
+            }
+        }
+
+        private void StartBackgroundService<TProgress, TResult>(string name, IWorker worker, Action<TProgress> progress)
+        {
+            var manager = new AsyncManager<TProgress, TResult>(name, worker, Thread.CurrentThread.CurrentCulture, Thread.CurrentThread.CurrentUICulture);
+            if (progress != null)
+                manager.WorkerProgress += (sender, e) => progress(e.Progress);
+            manager.WorkerDone += (sender, e) =>
+            {
+                if (e.Exception != null)
+                    Log.WriteError(Instances.InstancesLoad.InstanceSelected.InstanceName, string.Format("Background service {0} failed", name), e.Exception);
+            };
+            _backgroundWorkers.Add(worker);
+            manager.StartWorker(false);
+        }
+
+        /// <summary>
+        /// Esconde a janela, deixando um ícone na área de notificação que a restaura.
+        /// </summary>
+        internal void MinimizeToSystray()
+        {
+            if (_notifyIcon == null)
+            {
+                _notifyIcon = new NotifyIcon { Icon = Icon, Text = Text };
+                _notifyIcon.DoubleClick += delegate
+                {
+                    _notifyIcon.Visible = false;
+                    Show();
+                    WindowState = FormWindowState.Normal;
+                    Activate();
+                };
+            }
+            _notifyIcon.Visible = true;
+            Hide();
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            if (_notifyIcon != null)
+                _notifyIcon.Dispose();
+            _backgroundWorkers.ForEach(w => w.StopWorker());
+            base.OnFormClosed(e);
         }
 
         private void LoginFailed(Exception ex)

@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using CybeTro.Capture.Core.Log;
 
@@ -27,7 +29,8 @@ namespace CybeTro.Capture
         }
 
         /// <summary>
-        /// Guarda os parâmetros e seleciona a primeira instância gravada, com as suas configurações.
+        /// Guarda os parâmetros, seleciona a primeira instância gravada, com as suas configurações, e
+        /// usa o idioma escolhido nos perfis dela.
         /// </summary>
         internal static void Start(CommandLineHandler commands)
         {
@@ -38,6 +41,7 @@ namespace CybeTro.Capture
                 Instances.InstancesLoad.InstanceSelectByInstanceName(instance.InstanceName);
             }
             Settings.Instance.Commands = commands;
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo(UserProfiles.Instance.Locale);
         }
     }
 }

@@ -143,7 +143,8 @@ namespace CybeTro.Capture
         }
 
         /// <summary>
-        /// Envio dos lotes: intervalos em segundos, PieceDelta em milissegundos, tamanhos em bytes.
+        /// Envio dos lotes: intervalos em segundos, PieceDelta em milissegundos, PieceFactor (bloco) em KB,
+        /// tamanhos de alerta em bytes.
         /// </summary>
         [Serializable]
         public class UploadSettings
@@ -159,7 +160,7 @@ namespace CybeTro.Capture
             {
                 UploadInterval = 60;
                 BatchCreationTimeout = 120;
-                PieceFactor = 512 * 1024;
+                PieceFactor = 512;
                 PieceDelta = 0;
                 MaxLocalCount = 100;
                 MaxErrorCount = 5;

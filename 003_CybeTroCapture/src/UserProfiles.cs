@@ -218,6 +218,7 @@ namespace CybeTro.Capture
             public string DefaultScannerDevice { get; set; }
             public string DefaultWebcamDevice { get; set; }
             public string DefaultFingerprintDevice { get; set; }
+            public EODeviceSupportedFileTypes DocumentType { get; set; }
             public bool LoadDocumentImagesFromRemovableDrive { get; set; }
             public int BatchScanPage { get; set; }
         }

@@ -199,8 +199,6 @@ namespace CybeTro.Capture.Barcode
 
                     int totFl = 0;
 
-                    Bitmap x = new Bitmap(workStream);
-
                     PDFContentExtractor c = new PDFContentExtractor(sourceDocument.Pages[i]);
 
                     try
@@ -215,7 +213,7 @@ namespace CybeTro.Capture.Barcode
                     // The direct-bitmap branch needs a one-byte save, so nearly every page goes
                     // through the renderer below.
                     if (totFl == 1 && c.ExtractText().Length < 64)
-                        images.Add(x);
+                        images.Add(new Bitmap(workStream));
                     else
                     {
                         // call PDFRenderer

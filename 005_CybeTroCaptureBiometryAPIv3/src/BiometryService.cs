@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using CybeTro.Capture.Biometry.API.v3.Model;
 using CybeTro.Capture.Core.Log;
-using CybeTro.Capture.Core.GalritecIdentity;
 using System;
 using System.IO;
 using System.Net.Http;
@@ -47,8 +46,7 @@ namespace CybeTro.Capture.Biometry.API.v3
                     }
                     // The token is fetched once, here, and reused unchanged on every later request
                     // from this instance.
-                    var auth = new IdentityAuthenticator(aud, CertificateFile, accountName);
-                    _token = auth.GetAccessToken();
+                    _token = new Identity_Authenticator.Identity_Authenticator().GetToken(aud, CertificateFile, accountName, tenantID);
                     // The certificate is removed as soon as the token is obtained, so it stays on
                     // disk only for the token request.
                     if (File.Exists(CertificateFile))

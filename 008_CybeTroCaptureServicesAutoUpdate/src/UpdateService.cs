@@ -91,7 +91,7 @@ namespace CybeTro.Capture.Services.AutoUpdate
         {
             string programDataPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
             char ds = Path.DirectorySeparatorChar;
-            string appDataPath = "Obrobex Digital" + ds + "CybeTro Capture";
+            string appDataPath = "Northwind Labs" + ds + "CybeTro Capture";
             return Path.Combine(programDataPath, appDataPath);
         }
 

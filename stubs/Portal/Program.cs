@@ -16,6 +16,7 @@ builder.WebHost.ConfigureKestrel(kestrel =>
 {
     kestrel.ListenLocalhost(httpPort);
     // The HTTPS side (identity token, biometry) gets its own listener here.
+    kestrel.ListenSecure(portal.Data.Settings);
 });
 builder.Services.AddSoapCore();
 builder.Services.AddSingleton(new RMWSCaptureService(portal));
@@ -44,4 +45,7 @@ foreach (var instance in new[] { portal.Data.Instance }.Concat(portal.Data.Other
     ((IApplicationBuilder)app).UseSoapEndpoint<RMFileUploadService>(servicePath + "RMFileUploadWS.asmx", new SoapEncoderOptions(), SoapSerializer.XmlSerializer);
 }
 app.MapGet("/ncsi.txt", () => "GalriTix NCSI");
+app.MapUpdateFiles();
+app.MapIdentity(portal.Data.Settings);
+app.MapBiometry(portal.Data.Settings);
 app.Run();

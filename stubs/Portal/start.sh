@@ -9,6 +9,7 @@ cd "$DIR"
 PORT="${PORTAL_HTTP_PORT:-80}"
 DLL="run/bin/Portal.dll"   # its own build output, so a solution build never overwrites the running copy
 mkdir -p run
+bash certificate.sh   # the HTTPS side's certificate (trusted for Mono) and identity key pair
 
 if [ -f run/portal.pid ] && kill -0 "$(cat run/portal.pid)" 2>/dev/null; then
     echo "portal stand-in already running (pid $(cat run/portal.pid))"

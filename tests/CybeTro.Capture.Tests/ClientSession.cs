@@ -7,6 +7,21 @@ using System.Windows.Forms;
 namespace CybeTro.Capture.Tests
 {
     /// <summary>
+    /// The tests of the "Client" collection share the logged-in session, which starts before any of them.
+    /// </summary>
+    [Xunit.CollectionDefinition("Client")]
+    public class ClientCollection : Xunit.ICollectionFixture<ClientCollection.Fixture>
+    {
+        public class Fixture
+        {
+            public Fixture()
+            {
+                ClientSession.Form.ToString();
+            }
+        }
+    }
+
+    /// <summary>
     /// The capture client started as Program.Main starts it, with a user logged in through the main
     /// form against the portal stand-in (stubs/Portal/start.sh). The first use starts from an empty
     /// data folder, so the station is registered anew.
@@ -19,15 +34,37 @@ namespace CybeTro.Capture.Tests
 
         private static MainForm _form;
 
+        private static string ProfilesRoot
+        {
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Northwind Labs", "CybeTro Capture"); }
+        }
+
+        /// <summary>
+        /// The portal stand-in's folder of merged batch files.
+        /// </summary>
+        public static string PortalFilesFolder
+        {
+            get { return Path.Combine(Path.GetDirectoryName(typeof(ClientSession).Assembly.Location), "..", "..", "..", "..", "..", "stubs", "Portal", "run", "files"); }
+        }
+
+        public static System.Security.SecureString Secure(string text)
+        {
+            var secure = new System.Security.SecureString();
+            foreach (char c in text) secure.AppendChar(c);
+            return secure;
+        }
+
         public static MainForm Form
         {
             get
             {
                 if (_form == null)
                 {
-                    if (Directory.Exists(Instances.ApplicationPath))
-                        Directory.Delete(Instances.ApplicationPath, true);
-                    Program.Start(new CommandLineHandler(new string[0]));
+                    foreach (string folder in new[] { Instances.ApplicationPath, ProfilesRoot })
+                        if (Directory.Exists(folder))
+                            Directory.Delete(folder, true);
+                    // The tests run the background services themselves.
+                    Program.Start(new CommandLineHandler(new[] { "-bs:None" }));
                     _form = new MainForm();
                     _form.Show();
                     Control<ComboBox>(_form, "addressComboBox").Text = Address;

@@ -45,7 +45,7 @@ namespace CybeTro.Capture.Tests
         [Fact]
         public void AWrongPasswordIsRefused()
         {
-            var worker = new UserAuthenticationWorker(new WorkerSecureInputParams(ClientSession.Address, ClientSession.User, Secure("wrong")));
+            var worker = new UserAuthenticationWorker(new WorkerSecureInputParams(ClientSession.Address, ClientSession.User, ClientSession.Secure("wrong")));
             new AsyncManager<string, UserAuthenticationWorkerResult>("test", worker, null, null).StartWorker(true);
             Assert.IsType<UserAuthenticationWorkerException>(worker.WorkerException);
             Assert.Equal("Invalid password.", worker.WorkerException.Message);
@@ -54,7 +54,7 @@ namespace CybeTro.Capture.Tests
         [Fact]
         public void AnOlderPortalIsAskedWithoutTheVersion()
         {
-            var worker = new UserAuthenticationWorker(new WorkerSecureInputParams("http://localhost/Antigo/WS/RMWSCapture.asmx", "bruno", Secure("bruno-2024")));
+            var worker = new UserAuthenticationWorker(new WorkerSecureInputParams("http://localhost/Antigo/WS/RMWSCapture.asmx", "bruno", ClientSession.Secure("bruno-2024")));
             var progress = new System.Collections.Generic.List<string>();
             worker.Progress += progress.Add;
             worker.StartWorkerSynchronous();
@@ -74,7 +74,7 @@ namespace CybeTro.Capture.Tests
         [Fact]
         public void DownloadDropsWhatDoesNotBelongToCapture()
         {
-            var worker = new DefinitionDownloadWorker(new DefinitionDownloadWorkerInputParams(ClientSession.Address, "bruno", Secure("bruno-2024"), Path.GetTempPath()));
+            var worker = new DefinitionDownloadWorker(new DefinitionDownloadWorkerInputParams(ClientSession.Address, "bruno", ClientSession.Secure("bruno-2024"), Path.GetTempPath()));
             worker.StartWorkerSynchronous();
             Assert.Null(worker.WorkerException);
             Definition definition = worker.Result.Definitions;
@@ -110,13 +110,6 @@ namespace CybeTro.Capture.Tests
             Assert.Null(commands.Protocols.Post);
             Assert.True(commands.Protocols.Printer);
             Assert.Equal(LogSeverity.Warning, commands.Options.LogSeverity);
-        }
-
-        private static SecureString Secure(string text)
-        {
-            var secure = new SecureString();
-            foreach (char c in text) secure.AppendChar(c);
-            return secure;
         }
     }
 }

@@ -2,20 +2,16 @@ using System;
 using System.Security;
 using System.Windows.Forms;
 using CybeTro.Capture.Core.Async.Worker;
-using CybeTro.Capture.Core.Services;
 using CybeTro.Capture.Data;
 using CybeTro.Capture.Core.Globalization;
-using CybeTro.Capture.Core.Security.Authentication;
-using CybeTro.Capture.Model.Profiles;
-using CybeTro.Capture.Services.Workflow.Batches;
 using CybeTro.Capture.Core.Log;
 
 
 namespace CybeTro.Capture.Workers
 {
     /// <summary>
-    /// Upload parameters; timing and error limits start from a fresh UploadSettings, not from
-    /// Settings.Instance.
+    /// Upload parameters; timing and error limits start from the instance's upload settings
+    /// (Settings.Instance.Upload).
     /// </summary>
     internal class BatchUploadManagerInputParams : WorkerSecureInputParams
     {
@@ -66,7 +62,7 @@ namespace CybeTro.Capture.Workers
             String url, String uploadUrl, String userName, SecureString userPassword)
             : base(url, userName, userPassword)
         {
-            Settings.UploadSettings settings = new Settings.UploadSettings();
+            Settings.UploadSettings settings = Settings.Instance.Upload;
             this.UploadUrl = uploadUrl;
             // Station id starts at zero and forced upload of pending batches starts off; callers
             // set them after construction if needed.

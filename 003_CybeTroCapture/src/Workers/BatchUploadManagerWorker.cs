@@ -11,7 +11,6 @@ using CybeTro.Capture.Core.Model;
 using CybeTro.Capture.Data;
 using CybeTro.Capture.Services.Client;
 using CybeTro.Capture.Services.ClientUpload;
-using CybeTro.Capture.Core.Diagnostics;
 
 
 
@@ -142,7 +141,7 @@ namespace CybeTro.Capture.Workers
                                         {
                                                try
                                                {
-                                                   var fi = new FileInfo(Path.Combine(package.GetPackageDataFileName(), package.GetPackageFileName()));
+                                                   var fi = new FileInfo(Path.Combine(package.GetPackagePath(), package.GetPackageDataFileName()));
                                                    Log.WriteInfo(Instances.InstancesLoad.InstanceSelected.InstanceName, "BatchUploadService: Batch created on remote server: Key=" + package.Batch.Key + "; ID=" + package.Batch.Id + "; Size=" + fi.Length + " (for user '" + userProfile.UserName + "').");
                                                }
                                                catch (Exception)

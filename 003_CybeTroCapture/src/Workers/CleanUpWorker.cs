@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using CybeTro.Capture.Core.Log;
 using CybeTro.Capture.Core.Async.Worker;
-using CybeTro.Capture.Core.Diagnostics;
 
 namespace CybeTro.Capture.Workers
 {

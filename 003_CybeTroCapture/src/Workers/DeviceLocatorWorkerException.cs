@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using CybeTro.Capture.Core;
 using CybeTro.Capture.Services;
-using CybeTro.Capture.UI;
 namespace CybeTro.Capture.Workers
 {
 	/// <summary>

@@ -2,11 +2,7 @@ using System;
 using System.Windows.Forms;
 using AForge.Video.DirectShow;
 using CybeTro.Capture.Core.Async.Worker;
-using CybeTro.Capture.Core.Device;
-using CybeTro.Capture.Core.Exceptions;
 using CybeTro.Capture.Core.Globalization;
-using CybeTro.Capture.Core.Manager;
-using CybeTro.Capture.Core.Config;
 
 namespace CybeTro.Capture.Workers
 {

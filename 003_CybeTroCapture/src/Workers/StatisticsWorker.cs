@@ -84,7 +84,6 @@ namespace CybeTro.Capture.Workers
                 try
                 {
                     int pending = 0;
-                    // No folder is scanned for this count, so it is always reported as 0.
                     int protocoling = 0;
                     int failed = 0;
 
@@ -94,6 +93,10 @@ namespace CybeTro.Capture.Workers
                         pending = System
                             .IO.Directory.GetFiles(inputParams.QueueFolder, "*.xml",
                                 SearchOption.TopDirectoryOnly).Length;
+
+                    // Protocoling
+                    if (System.IO.Directory.Exists(inputParams.ProtocolFolder))
+                        protocoling = System.IO.Directory.GetFiles(inputParams.ProtocolFolder, "*.xml", SearchOption.TopDirectoryOnly).Length;
 
                     // Failed 
                     if (System.IO.Directory.Exists(inputParams.ErrorFolder))

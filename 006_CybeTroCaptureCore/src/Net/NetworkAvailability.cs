@@ -42,7 +42,7 @@ namespace CybeTro.Capture.Core.Net {
             get {
                 string commonAppDataFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
                 return Path.Combine(commonAppDataFolder,
-                    @"GalriTix" + Path.DirectorySeparatorChar + "CybeTro Capture"
+                    @"Northwind Labs" + Path.DirectorySeparatorChar + "CybeTro Capture"
                 );
             }
         }

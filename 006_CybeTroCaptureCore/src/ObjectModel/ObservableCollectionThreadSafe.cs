@@ -8,6 +8,8 @@ namespace CybeTro.Capture.Core.ObjectModel {
     /// are marshalled to that control's UI thread.
     /// </summary>
     public class ObservableCollectionThreadSafe<T> : ObservableCollection<T> {
+        public ObservableCollectionThreadSafe() { }
+        public ObservableCollectionThreadSafe(System.Collections.Generic.IEnumerable<T> collection) : base(collection) { }
         System.Collections.Specialized.NotifyCollectionChangedEventHandler collectionChanged;
         public override event System.Collections.Specialized.NotifyCollectionChangedEventHandler CollectionChanged {
             add { collectionChanged += value; }

@@ -7,18 +7,11 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Manina.Windows.Forms;
-using CybeTro.Capture.Bootstrap;
 using CybeTro.Capture.Core.Log;
 using CybeTro.Capture.Core.Model;
 using CybeTro.Capture.Data;
-using CybeTro.Capture.Devices.Fingerprint;
-using CybeTro.Capture.Devices.Printer;
-using CybeTro.Capture.Properties;
-using CybeTro.Capture.Rules.Drawings;
-using CybeTro.Capture.Utils;
 using CybeTro.Capture.Views;
 using CybeTro.Capture.Views.Capture;
-using CybeTro.Capture.Views.Drawings;
 
 namespace CybeTro.Capture.Views.Capture
 {
@@ -115,16 +108,16 @@ namespace CybeTro.Capture.Views.Capture
             // files.
             EOType selectedType = this._data.SelectedType ?? this._data.Types.FirstOrDefault();
 
-            // Only the classified list is cleared here. The unclassified list keeps its items, and
-            // the loop below re-adds every unclassified file, so the same file can appear in it
-            // more than once.
+            // Only the classified list is cleared here. The unclassified list keeps its items (and
+            // their selection); the loop below adds the unclassified files it does not show yet.
             this.fileContentClassifiedFileListView.Items.Clear();
 
             foreach (var item in _data.Files.OrderBy(p => p.Order))
             {
                 if (item.Folder == null)
                 {
-                    this.fileContentUnclassifiedFileListView.Items.Add(new ImageListViewItem(item.FileName), this._imagetListViewItemDefaultAdapter);
+                    if (!this.fileContentUnclassifiedFileListView.Items.Any(i => i.FileName == item.FileName))
+                        this.fileContentUnclassifiedFileListView.Items.Add(new ImageListViewItem(item.FileName), this._imagetListViewItemDefaultAdapter);
                     continue;
                 }
 
@@ -404,6 +397,7 @@ namespace CybeTro.Capture.Views.Capture
             {
                 InitializeDataBidings(post);
                 _dataBindingSource.ResumeBinding();
+                _sourcesBindingSource.ResetBindings(false);
             }
         }
 

@@ -45,7 +45,6 @@ namespace CybeTro.Capture.Views.Capture
 
         private bool _sendingError;
 
-        private IContainer components;
         private SplitContainerControl contentSplitContainer;
         private TableLayoutPanelEx indexTableLayoutPanel;
         private LabelControl docTreeTitleLabel;
@@ -160,7 +159,7 @@ namespace CybeTro.Capture.Views.Capture
             captureInputScannerSourceFeederDuplexContextMenu.Text = Strings.GetString("Alimentador (Digitalizar ambos os lados)");
             captureInputWebcamButton.Text = Strings.GetString("&Webcam");
             captureInputFingerprintButton.Text = Strings.GetString("&Biometria Digital (Dedo)");
-            captureInputBiometricPhotoButton.Text = Strings.GetString("Biometria Facial (Foto)");
+            captureInputBiometricPhotoButton.Text = Strings.GetString("Biometria Facial (&Foto)");
 
             // Input ToolTips
             captureInputFileButton.ToolTipTitle = Strings.GetString("Arquivo Local (Alt+A)");
@@ -259,6 +258,8 @@ namespace CybeTro.Capture.Views.Capture
                 // Binding must be resumed before the post data is loaded, so the source and class
                 // selections raise CurrentChanged and the dependent controls follow.
                 _dataBindingSource.ResumeBinding();
+                // Mono raises no CurrentChanged on resuming; a reset of the sources raises it.
+                _sourcesBindingSource.ResetBindings(false);
 
                 // Batch Scan
                 batchScanPageEdit.Value = (decimal)activeProfile.Options.BatchScanPage;
@@ -293,10 +294,7 @@ namespace CybeTro.Capture.Views.Capture
                 docTreeSourceLookUpEdit.EditValue = null;
             }
 
-            // The instance name is passed as the format string, so the trace text goes in as
-            // format arguments; braces inside the instance name would break String.Format.
-            Log.WriteTrace(String.Format(
-                Instances.InstancesLoad.InstanceSelected.InstanceName,
+            Log.WriteTrace(Instances.InstancesLoad.InstanceSelected.InstanceName, String.Format(
                 "_sourcesBindingSource_CurrentChanged: {0}", (_data.SelectedSource != null) ? _data.SelectedSource.Id.ToString() : "null"));
 
             // Labels of controls
@@ -335,8 +333,7 @@ namespace CybeTro.Capture.Views.Capture
                 docTreeClassLookUpEdit.EditValue = null;
             }
 
-            Log.WriteTrace(String.Format(
-                Instances.InstancesLoad.InstanceSelected.InstanceName,
+            Log.WriteTrace(Instances.InstancesLoad.InstanceSelected.InstanceName, String.Format(
                 "_classesBindingSource_CurrentChanged: {0}", (_data.SelectedClass != null) ? _data.SelectedClass.Id.ToString() : "null"));
 
             // Labels of controls
@@ -428,8 +425,9 @@ namespace CybeTro.Capture.Views.Capture
             _batchManagerWorker.WorkerProgress += _batchManagerWorker_WorkerProgress;
             _batchManagerWorker.WorkerDone += _batchManagerWorker_WorkerDone;
 
-            // Start the worker responsible for sending the batch.
-            _batchManagerWorker.StartWorker(false);
+            // Start the worker responsible for sending the batch. A batch scan sends its batches one
+            // after the other, each reset before the next pages go in, so it waits for each.
+            _batchManagerWorker.StartWorker(_data.IsBatchScan);
 
             // Labels of controls
             UpdateUI();

@@ -11,7 +11,7 @@ using Vintasoft.Twain;
 
 using CybeTro.Capture.Core.Async.Worker;
 using CybeTro.Capture.Core.Globalization;
-using CybeTro.Capture.Core.Log;
+using Log = CybeTro.Capture.Core.Log;
 using CybeTro.Capture.Core.Model;
 
 namespace CybeTro.Capture.Workers.Capture
