@@ -41,7 +41,7 @@ namespace CybeTro.Capture
                 Instances.InstancesLoad.InstanceSelectByInstanceName(instance.InstanceName);
             }
             Settings.Instance.Commands = commands;
-            Thread.CurrentThread.CurrentUICulture = new CultureInfo(UserProfiles.Instance.Locale);
+            CultureInfo.DefaultThreadCurrentUICulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo(UserProfiles.Instance.Locale);
         }
     }
 }

@@ -76,14 +76,13 @@ namespace CybeTro.Capture.Stubs.Portal
 
         public PortalStation RegisterStation(string macAddress, string stationName, string locationCode)
         {
-            // The same machine registering again keeps its station id.
+            // The same machine registering again keeps its station id and the location it was registered at.
             var station = Stations.Values.FirstOrDefault(s => s.MacAddress == macAddress && s.StationName == stationName);
             if (station == null)
             {
-                station = new PortalStation { Id = _nextStationId++, MacAddress = macAddress, StationName = stationName };
+                station = new PortalStation { Id = _nextStationId++, MacAddress = macAddress, StationName = stationName, LocationCode = locationCode };
                 Stations.Add(station.Id, station);
             }
-            station.LocationCode = locationCode;
             return station;
         }
 

@@ -55,6 +55,7 @@ namespace CybeTro.Capture.Tests
         private void Open(string source, string documentClass)
         {
             Assert.NotNull(ClientSession.Form.LoggedUser);
+            ClientSession.ClearIndexValues();
             _page = new CapturePageView { Dock = DockStyle.Fill };
             _window.Controls.Add(_page);
             _window.Show();

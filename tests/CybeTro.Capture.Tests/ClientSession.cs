@@ -77,6 +77,16 @@ namespace CybeTro.Capture.Tests
             }
         }
 
+        /// <summary>
+        /// Empties the index values that earlier captures left on the user's classes.
+        /// </summary>
+        public static void ClearIndexValues()
+        {
+            foreach (var documentClass in UserProfiles.Instance.ActiveProfile.Definitions.Classes)
+                foreach (var index in documentClass.Indexes)
+                    index.Value = string.Empty;
+        }
+
         public static T Control<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();

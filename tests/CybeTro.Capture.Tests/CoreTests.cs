@@ -97,6 +97,8 @@ namespace CybeTro.Capture.Tests
             Assert.Equal("!InvalidEnumValue!", resources.Format("InvalidEnumValue"));
             Assert.Contains(resources.GetEnumItems<EOTypeMode>(), i => i.Value == EOTypeMode.Classifier && i.Description == "?EOTypeMode.Classifier?");
             Assert.Equal("Sem tradução", Strings.GetString("Sem tradução"));
+            Assert.Equal("Log in", Strings.ResourceManager.GetString("Entrar", new System.Globalization.CultureInfo("en-US")));
+            Assert.Equal("Entrar", Strings.ResourceManager.GetString("Entrar", new System.Globalization.CultureInfo("pt-BR")));
         }
 
         [Fact]

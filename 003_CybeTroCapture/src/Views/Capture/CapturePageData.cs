@@ -27,6 +27,9 @@ namespace CybeTro.Capture.Views.Capture
 
         public CapturePageData(PostDefinition post)
         {
+            // A ação depois do envio pedida por outro sistema só é executada quando o portal permite.
+            if (post != null && !Settings.Instance.Rules.AllowCustomPostDefinitions)
+                post.Result = new POResult();
             Post = post;
             _definitions = UserProfiles.Instance.ActiveProfile.Definitions;
             Sources = new EOSourceList(_definitions.Sources.Where(s => _definitions.SourceClassType.Any(c => c.SourceId == s.Id) && IsPosted(Post == null ? null : Post.Capture.Source, s.Code)).ToList());

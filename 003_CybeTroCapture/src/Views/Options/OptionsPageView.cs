@@ -29,10 +29,10 @@ namespace CybeTro.Capture.Views.Options
             AddList("Webcam", "DeviceWebcamSelected", _data.DeviceWebcamList, "Name", "Name");
             AddList("Leitor biométrico", "DeviceFingerprintSelected", _data.DeviceFingerprintList, "Name", "Name");
             var documentType = new ComboBox { Name = "DocumentType", DropDownStyle = ComboBoxStyle.DropDownList, DataSource = Enum.GetValues(typeof(EODeviceSupportedFileTypes)) };
-            documentType.DataBindings.Add("SelectedItem", _data, "DocumentType", false, DataSourceUpdateMode.OnPropertyChanged);
+            documentType.DataBindings.Add("SelectedItem", _data, "DocumentType", false, DataSourceUpdateMode.OnValidation);
             AddRow("Tipo de documento", documentType);
             var removable = new CheckBox { Name = "AutoLoadImagesFromRemovableDisk", AutoSize = true };
-            removable.DataBindings.Add("Checked", _data, "AutoLoadImagesFromRemovableDisk", false, DataSourceUpdateMode.OnPropertyChanged);
+            removable.DataBindings.Add("Checked", _data, "AutoLoadImagesFromRemovableDisk", false, DataSourceUpdateMode.OnValidation);
             AddRow("Carregar imagens de unidade removível", removable);
             AddNumber("Intervalo de envio (segundos)", "UploadBackUploaderInterval");
             AddNumber("Tamanho dos blocos de envio (KB)", "UploadPieceFactor");
@@ -67,21 +67,21 @@ namespace CybeTro.Capture.Views.Options
         private void AddText(string label, string member, bool readOnly = true)
         {
             var text = new TextBox { Name = member, ReadOnly = readOnly, Width = 400 };
-            text.DataBindings.Add("Text", _data, member, true, DataSourceUpdateMode.OnPropertyChanged);
+            text.DataBindings.Add("Text", _data, member, true, DataSourceUpdateMode.OnValidation);
             AddRow(label, text);
         }
 
         private void AddNumber(string label, string member)
         {
             var number = new NumericUpDown { Name = member, Maximum = int.MaxValue };
-            number.DataBindings.Add("Value", _data, member, true, DataSourceUpdateMode.OnPropertyChanged);
+            number.DataBindings.Add("Value", _data, member, true, DataSourceUpdateMode.OnValidation);
             AddRow(label, number);
         }
 
         private void AddList(string label, string member, object items, string displayMember, string valueMember)
         {
             var list = new ComboBox { Name = member, DropDownStyle = ComboBoxStyle.DropDownList, Width = 400, DisplayMember = displayMember, ValueMember = valueMember, DataSource = items };
-            list.DataBindings.Add("SelectedValue", _data, member, true, DataSourceUpdateMode.OnPropertyChanged);
+            list.DataBindings.Add("SelectedValue", _data, member, true, DataSourceUpdateMode.OnValidation);
             AddRow(label, list);
         }
 
@@ -91,7 +91,9 @@ namespace CybeTro.Capture.Views.Options
         /// </summary>
         internal void Save()
         {
-            Validate();
+            foreach (Control control in _layout.Controls)
+                foreach (Binding binding in control.DataBindings)
+                    binding.WriteValue();
             UserProfile profile = UserProfiles.Instance.ActiveProfile;
             profile.Options.DefaultScannerDevice = _data.DeviceScannerSelected ?? string.Empty;
             profile.Options.DefaultWebcamDevice = _data.DeviceWebcamSelected ?? string.Empty;
