@@ -65,23 +65,6 @@ namespace CybeTro.Capture.Tests
             };
         }
 
-        /// <summary>
-        /// Runs the uploader until the condition holds.
-        /// </summary>
-        private static void Upload(BatchUploadManagerInputParams input, Func<bool> until)
-        {
-            var worker = new BatchUploadManagerWorker(input);
-            worker.StartWorkerAsynchronous();
-            try
-            {
-                ClientSession.WaitFor(until, 30);
-            }
-            finally
-            {
-                worker.StopWorker();
-            }
-        }
-
         private static string[] Keys(string folder)
         {
             return Directory.GetFiles(folder, "*.xml").Select(Path.GetFileNameWithoutExtension).ToArray();
@@ -100,7 +83,7 @@ namespace CybeTro.Capture.Tests
             Assert.Equal(new[] { "CR", "RG" }, packages.Select(p => p.Batch.Type.Code).OrderBy(c => c));
             Assert.Equal("AG01", packages[0].Batch.Indexes.Single(i => i.Code == "ORIGEM").Value);
 
-            Upload(UploadParams(), () => keys.All(k => File.Exists(Path.Combine(Profile.ImageArchiveFolder, k + ".xml"))));
+            ClientSession.RunUploader(UploadParams(), () => keys.All(k => File.Exists(Path.Combine(Profile.ImageArchiveFolder, k + ".xml"))));
 
             foreach (string key in keys)
             {
@@ -115,10 +98,11 @@ namespace CybeTro.Capture.Tests
         [Fact]
         public void DeliveryProtocolIsIssuedAndPrinted()
         {
+            string[] before = Keys(Profile.ImageQueueFolder);
             Assert.True(Send(Capture("CONTRATO", "CT")).Result);
-            Upload(UploadParams(), () => Keys(Profile.ImageQueueFolder).Length == 0);
+            string key = Keys(Profile.ImageQueueFolder).Except(before).Single();
+            ClientSession.RunUploader(UploadParams(), () => File.Exists(Path.Combine(Profile.ImageProtocolFolder, key + ".xml")));
             string[] keys = Keys(Profile.ImageProtocolFolder);
-            Assert.NotEmpty(keys);
 
             var protocol = new DeliveryProtocolWorker(new DeliveryProtocolInputParams(Settings.Instance.ClientAddress, ClientSession.User, ClientSession.Secure(ClientSession.Password),
                 Profile.ImageProtocolFolder, Settings.Instance.Station.Id, "CONTRATO"));
@@ -211,7 +195,7 @@ namespace CybeTro.Capture.Tests
 
             BatchUploadManagerInputParams input = UploadParams();
             input.StationId = 777;
-            Upload(input, () => BatchPackage.Load(Path.Combine(Profile.ImageQueueFolder, gone.GetPackageFileName()), Profile).StatusCode == BatchPackage.StatusCodes.BatchNotFound
+            ClientSession.RunUploader(input, () => BatchPackage.Load(Path.Combine(Profile.ImageQueueFolder, gone.GetPackageFileName()), Profile).StatusCode == BatchPackage.StatusCodes.BatchNotFound
                 && BatchPackage.Load(Path.Combine(Profile.ImageQueueFolder, lost.GetPackageFileName()), Profile).StatusCode == BatchPackage.StatusCodes.InvalidStation);
 
             Assert.Equal(BatchPackage.StepInfo.Local, BatchPackage.Load(Path.Combine(Profile.ImageQueueFolder, gone.GetPackageFileName()), Profile).Step);

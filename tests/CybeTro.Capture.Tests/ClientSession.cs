@@ -87,6 +87,27 @@ namespace CybeTro.Capture.Tests
                     index.Value = string.Empty;
         }
 
+        /// <summary>
+        /// Runs the uploader until the condition holds, then stops it and waits for its end, so that no
+        /// two uploaders ever move the same packages.
+        /// </summary>
+        public static void RunUploader(CybeTro.Capture.Workers.BatchUploadManagerInputParams input, Func<bool> until)
+        {
+            var manager = new CybeTro.Capture.Core.Async.AsyncManager<string, bool>("upload", new CybeTro.Capture.Workers.BatchUploadManagerWorker(input), System.Globalization.CultureInfo.CurrentCulture, System.Globalization.CultureInfo.CurrentUICulture);
+            bool done = false;
+            manager.WorkerDone += delegate { done = true; };
+            manager.StartWorker(false);
+            try
+            {
+                WaitFor(until, 30);
+            }
+            finally
+            {
+                manager.StopWorker();
+                WaitFor(() => done, 30);
+            }
+        }
+
         public static T Control<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();

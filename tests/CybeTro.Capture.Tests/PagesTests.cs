@@ -76,11 +76,9 @@ namespace CybeTro.Capture.Tests
         {
             Send("CONTRATO", "CT");
             Send("CONTRATO", "CT");
-            var upload = new BatchUploadManagerWorker(new BatchUploadManagerInputParams(Settings.Instance.ClientAddress, Settings.Instance.ClientUploadAddress,
-                ClientSession.User, ClientSession.Secure(ClientSession.Password)) { StationId = Settings.Instance.Station.Id, UploadInterval = 0 });
-            upload.StartWorkerAsynchronous();
-            ClientSession.WaitFor(() => Directory.GetFiles(Profile.ImageQueueFolder, "*.xml").All(f => BatchPackage.Load(f, Profile).Batch.Class.Code != "CONTRATO"));
-            upload.StopWorker();
+            ClientSession.RunUploader(new BatchUploadManagerInputParams(Settings.Instance.ClientAddress, Settings.Instance.ClientUploadAddress,
+                ClientSession.User, ClientSession.Secure(ClientSession.Password)) { StationId = Settings.Instance.Station.Id, UploadInterval = 0 },
+                () => Directory.GetFiles(Profile.ImageProtocolFolder, "*.xml").Length >= 2);
             var failed = new BatchPackage(new EOBatch { Key = "failed-" + Guid.NewGuid().ToString("N") }, Profile) { StatusCode = BatchPackage.StatusCodes.InvalidBatchData };
             failed.Save(BatchPackage.StepInfo.Error);
 
