@@ -1,6 +1,6 @@
 // Stand-in for the capture portal's database and file store: registered stations, batches with their
-// index values, uploaded pieces, merged batch files and delivery protocols, all kept in memory (the merged
-// files in a folder) for as long as the stand-in runs.
+// index values, uploaded pieces, merged batch files and delivery protocols, kept in memory and written to
+// state.json in the files folder, so that they outlive a restart of the stand-in.
 namespace CybeTro.Capture.Stubs.Portal
 {
     internal sealed class PortalStation
@@ -23,7 +23,7 @@ namespace CybeTro.Capture.Stubs.Portal
         public int ClassID { get; set; }
         public long StationID { get; set; }
         public string UserName { get; set; }
-        public Dictionary<string, string> Indexes { get; } = new Dictionary<string, string>();
+        public Dictionary<string, string> Indexes { get; set; } = new Dictionary<string, string>();
         public string FileName { get; set; }
         public PortalBatchStatus Status { get; set; }
         public long ProtocolNumber { get; set; }
@@ -42,10 +42,32 @@ namespace CybeTro.Capture.Stubs.Portal
             Data = data;
             FilesFolder = filesFolder;
             PiecesFolder = Path.Combine(filesFolder, "pieces");
-            // Batch ids start again at 1 on each start, so files of an earlier run must not answer for them.
-            if (Directory.Exists(filesFolder))
-                Directory.Delete(filesFolder, true);
             Directory.CreateDirectory(PiecesFolder);
+            var stateFile = Path.Combine(filesFolder, "state.json");
+            if (File.Exists(stateFile))
+            {
+                var saved = System.Text.Json.JsonSerializer.Deserialize<SavedState>(File.ReadAllText(stateFile));
+                foreach (var station in saved.Stations) Stations.Add(station.Id, station);
+                foreach (var batch in saved.Batches) Batches.Add(batch.Id, batch);
+                foreach (var protocol in saved.Protocols) Protocols.Add(protocol.Key, protocol.Value);
+                _nextStationId = Stations.Keys.DefaultIfEmpty(0).Max() + 1;
+                _nextBatchId = Batches.Keys.DefaultIfEmpty(0).Max() + 1;
+                _nextProtocolNumber = Protocols.Keys.DefaultIfEmpty(0).Max() + 1;
+            }
+        }
+
+        private sealed class SavedState
+        {
+            public List<PortalStation> Stations { get; set; }
+            public List<PortalBatch> Batches { get; set; }
+            public Dictionary<long, long[]> Protocols { get; set; }
+        }
+
+        // Called under Sync after each change.
+        public void Save()
+        {
+            var state = new SavedState { Stations = Stations.Values.ToList(), Batches = Batches.Values.ToList(), Protocols = Protocols };
+            File.WriteAllText(Path.Combine(FilesFolder, "state.json"), System.Text.Json.JsonSerializer.Serialize(state));
         }
 
         public object Sync { get; } = new object();
@@ -99,6 +121,7 @@ namespace CybeTro.Capture.Stubs.Portal
             Protocols.Add(number, batchIds);
             foreach (var id in batchIds)
                 Batches[id].ProtocolNumber = number;
+            Save();
             return number;
         }
 

@@ -49,6 +49,7 @@ namespace CybeTro.Capture.Stubs.Portal
                 }
                 paths.ForEach(File.Delete);
                 batch.FileName = Path.GetFileName(fileName);
+                _portal.Save();
                 return "OK";
             }
         }

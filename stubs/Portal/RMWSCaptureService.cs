@@ -71,6 +71,7 @@ namespace CybeTro.Capture.Stubs.Portal
             lock (_portal.Sync)
             {
                 var station = _portal.RegisterStation(macAddress, stationName, location.Code);
+                _portal.Save();
                 return new RMWSCaptureStationRegister
                 {
                     ErrorMessage = string.Empty,
@@ -97,6 +98,7 @@ namespace CybeTro.Capture.Stubs.Portal
                 station.SerialNumber = serialNumber;
                 station.DeviceName = deviceName;
                 station.Version = version;
+                _portal.Save();
                 return Data.Locations.First(l => l.Code == station.LocationCode).Name;
             }
         }
@@ -216,6 +218,7 @@ namespace CybeTro.Capture.Stubs.Portal
                 batch.Key = fields[1];
                 foreach (var field in fields.Skip(5).Where(f => f.Contains('=')))
                     batch.Indexes[field.Substring(0, field.IndexOf('='))] = field.Substring(field.IndexOf('=') + 1);
+                _portal.Save();
                 return batch.Id;
             }
         }
@@ -237,6 +240,7 @@ namespace CybeTro.Capture.Stubs.Portal
                 if (batch.Status != PortalBatchStatus.Created)
                     return "BK";
                 batch.Status = PortalBatchStatus.Queued;
+                _portal.Save();
                 return "OK";
             }
         }
@@ -257,6 +261,7 @@ namespace CybeTro.Capture.Stubs.Portal
                 if (batch.Status == PortalBatchStatus.Created)
                     return "NQ";
                 batch.Status = PortalBatchStatus.Done;
+                _portal.Save();
                 return "OK";
             }
         }
