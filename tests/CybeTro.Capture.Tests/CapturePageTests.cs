@@ -249,5 +249,34 @@ namespace CybeTro.Capture.Tests
                 profile.Options.DefaultScannerDevice = chosen;
             }
         }
+
+        [Fact]
+        public void TheFingerprintButtonAddsTheReadersSampleAsAGrayImage()
+        {
+            // The stand-in reader is a folder; its sample is the first picture in it.
+            string reader = Directory.CreateDirectory(Path.Combine(_folder, "Leitor F")).FullName;
+            Image(Path.Combine("Leitor F", "sample.jpg"));
+            string variable = Environment.GetEnvironmentVariable("CYBETRO_FINGERPRINT_FOLDER");
+            EODeviceList devices = Settings.Instance.Devices;
+            try
+            {
+                Environment.SetEnvironmentVariable("CYBETRO_FINGERPRINT_FOLDER", reader);
+                Settings.Instance.Devices = new EODeviceList(new List<EODevice> { new EODeviceFingerprint("Leitor F") });
+
+                Open("Correspondente", "Contratos");
+                Click("captureInputFingerprintButton", () => FileCount == 1);
+                Assert.Empty(_messages);
+                using (var sample = new Bitmap(Find<ImageListView>("fileContentClassifiedFileListView").Items.Single().FileName))
+                {
+                    Color pixel = sample.GetPixel(30, 20);
+                    Assert.True(pixel.R == pixel.G && pixel.G == pixel.B, pixel.ToString());
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CYBETRO_FINGERPRINT_FOLDER", variable);
+                Settings.Instance.Devices = devices;
+            }
+        }
     }
 }

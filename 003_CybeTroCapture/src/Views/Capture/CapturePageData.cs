@@ -174,8 +174,10 @@ namespace CybeTro.Capture.Views.Capture
                 List<Image> pages = new List<Image>();
                 if (IsSupportedImageFile)
                 {
-                    // Lida para a memória, para que o arquivo possa ser girado ou apagado com a janela aberta.
-                    pages.Add(Image.FromStream(new MemoryStream(File.ReadAllBytes(FileName))));
+                    // Lida para a memória, para que o arquivo possa ser girado ou apagado com a janela aberta;
+                    // a cópia em Bitmap é a que o PictureBox pinta no Mono.
+                    using (Image image = Image.FromStream(new MemoryStream(File.ReadAllBytes(FileName))))
+                        pages.Add(new Bitmap(image));
                 }
                 else if (Path.GetExtension(FileName).Equals(".pdf", StringComparison.InvariantCultureIgnoreCase))
                 {
