@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -96,37 +95,6 @@ namespace CybeTro.Capture.Tests
         }
 
         [Fact]
-        public void DeliveryProtocolIsIssuedAndPrinted()
-        {
-            string[] before = Keys(Profile.ImageQueueFolder);
-            Assert.True(Send(Capture("CONTRATO", "CT")).Result);
-            string key = Keys(Profile.ImageQueueFolder).Except(before).Single();
-            ClientSession.RunUploader(UploadParams(), () => File.Exists(Path.Combine(Profile.ImageProtocolFolder, key + ".xml")));
-            string[] keys = Keys(Profile.ImageProtocolFolder);
-
-            var protocol = new DeliveryProtocolWorker(new DeliveryProtocolInputParams(Settings.Instance.ClientAddress, ClientSession.User, ClientSession.Secure(ClientSession.Password),
-                Profile.ImageProtocolFolder, Settings.Instance.Station.Id, "CONTRATO"));
-            protocol.StartWorkerSynchronous();
-            Assert.Null(protocol.WorkerException);
-            Assert.True(protocol.Result.ProtocolNumber > 0);
-            Assert.Empty(Keys(Profile.ImageProtocolFolder));
-            Assert.Equal(protocol.Result.ProtocolNumber, BatchPackage.Load(Path.Combine(Profile.ImageArchiveFolder, keys[0] + ".xml"), Profile).Batch.ProtocolId);
-
-            var fields = new List<EODeliveryProtocolItem> { new EODeliveryProtocolItem("@BATCH", "Lote", 0), new EODeliveryProtocolItem("@DATE", "Data", 0), new EODeliveryProtocolItem("NUMCONTRATO", "Contrato", 0) };
-            var report = new DeliveryProtocolReportWorker(new DeliveryProtocolReportInputParams(protocol.Result.ProtocolNumber, protocol.Result.IssueDate, ClientSession.User,
-                Settings.Instance.Station.LocationName, "Contratos", protocol.Result.Batches, fields, 10));
-            report.StartWorkerSynchronous();
-            Assert.Null(report.WorkerException);
-            string pdf = Path.Combine(Path.GetTempPath(), "protocol-" + protocol.Result.ProtocolNumber + ".pdf");
-            using (var stream = File.Create(pdf))
-                report.Result.Document.Save(stream);
-            string text = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false }).StandardOutput.ReadToEnd();
-            Assert.Contains(protocol.Result.ProtocolNumber.ToString(), text);
-            foreach (EOBatch batch in protocol.Result.Batches)
-                Assert.Contains(batch.Id.ToString(), text);
-        }
-
-        [Fact]
         public void ReportListsTheBatchesOfEachStep()
         {
             Assert.True(Send(Capture("CADASTRO", "RG")).Result);
@@ -215,7 +183,8 @@ namespace CybeTro.Capture.Tests
             {
                 File.WriteAllText(Path.Combine(folder, i + ".xml"), "<BatchPackage />");
                 File.WriteAllText(Path.Combine(folder, i + ".zip"), "data");
-                File.SetCreationTime(Path.Combine(folder, i + ".xml"), DateTime.Now.AddMinutes(i));
+                // Mono on Linux reads a file's creation time as the earlier of its write and change times.
+                File.SetLastWriteTime(Path.Combine(folder, i + ".xml"), DateTime.Now.AddMinutes(i - 3));
             }
             var input = new CleanUpWorkerInputParams(folder, 1);
             // The interval is fixed at half an hour; a second lets the test see a pass.

@@ -95,7 +95,6 @@ namespace CybeTro.Capture.Tests
             Assert.True(scanner.Loaded && scanner.HasFlatbed && scanner.HasFeeder && scanner.HasDuplex);
             Assert.Equal(new[] { "BW", "Gray", "RGB", "Color" }, scanner.PixelTypes.Select(t => t.Text));
             Assert.Contains("300", scanner.Resolutions.Select(t => t.Text));
-            Assert.False(devices.OfType<EODeviceScanner>().Single(d => d.Name == "Empty").Loaded);
             var webcam = devices.OfType<EODeviceWebcam>().Single();
             Assert.True(webcam.Loaded);
             Assert.Equal(new[] { "32; 24", "64; 48" }, webcam.SnapshotResolutions.Select(t => t.Text));

@@ -106,6 +106,8 @@ namespace CybeTro.Capture.Tests
             ReportPageView.SaveDocument(page.LastReport, pdf);
             string text = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false }).StandardOutput.ReadToEnd();
             Assert.Empty(Directory.GetFiles(Profile.ImageProtocolFolder, "*.xml"));
+            Assert.True(page.LastReport.ProtocolNumber > 0);
+            Assert.Contains(page.LastReport.ProtocolNumber.ToString(), text);
             foreach (string key in protocoled)
             {
                 BatchPackage archived = BatchPackage.Load(Path.Combine(Profile.ImageArchiveFolder, key + ".xml"), Profile);
