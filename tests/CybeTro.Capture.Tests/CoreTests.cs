@@ -75,6 +75,7 @@ namespace CybeTro.Capture.Tests
         [InlineData("529.982.247-25", true)]
         [InlineData("529.982.247-26", false)]
         [InlineData("111.111.111-11", false)]
+        [InlineData("000.000.000-00", false)]
         public void ValidatesCpf(string cpf, bool valid)
         {
             Assert.Equal(valid, ValidationUtils.IsCPF(cpf));

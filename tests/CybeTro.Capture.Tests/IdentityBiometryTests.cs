@@ -41,6 +41,8 @@ namespace CybeTro.Capture.Tests
             string coreToken = new IdentityAuthenticator(_settings.PlatformAuthURL, _keyFile, _settings.PlatformAuthISS).GetAccessToken();
             Assert.Equal(3, coreToken.Split('.').Length);
             Assert.Equal(coreToken, new IdentityAuthenticator(_settings.PlatformAuthURL, _keyFile, _settings.PlatformAuthISS).GetAccessToken());
+            // Another account gets no token of the first: the service knows no such account.
+            Assert.Throws<Identity_AuthenticatorException>(() => new IdentityAuthenticator(_settings.PlatformAuthURL, _keyFile, "outra").GetAccessToken());
         }
 
         [Theory]

@@ -5,6 +5,7 @@ using System.IO.Pipes;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using CybeTro.Capture.Core.Net;
 using CybeTro.Capture.Services.AutoUpdate;
 using Xunit;
 
@@ -46,6 +47,29 @@ namespace CybeTro.Capture.Tests
         {
             var failed = new[] { "S=1;P=000;", "S=5;P=000;EX=Checking for updates failed;" };
             Assert.Equal(new[] { failed[0], failed[1], failed[0], failed[1] }, Cycle("Antigo", "CheckForUpdates", "CheckForUpdates"));
+        }
+
+        [Fact]
+        public void TheNetworkProbeAsksTheHostOfTheSavedPortalUrl()
+        {
+            Assert.NotNull(ClientSession.Form);
+            Settings settings = Settings.Instance;
+            string url = settings.ClientURL;
+            settings.ClientURL = "http://localhost:80/Main/";
+            settings.Save("Main");
+            try
+            {
+                using (var network = new NetworkAvailability(null))
+                    Assert.True(network.IsAvailable);
+            }
+            finally
+            {
+                settings.ClientURL = url;
+                settings.Save("Main");
+            }
+            // Each answer is closed, so the host's two connections are never used up.
+            for (int i = 0; i < 3; i++)
+                Assert.True(NetworkAvailability.IsAddressAvailable("http://localhost/ncsi.txt"));
         }
 
         /// <summary>

@@ -19,13 +19,13 @@ namespace CybeTro.Capture.Core.GalritecIdentity
 {
     public class IdentityAuthenticator
     {
-        public static string BasePath { get; set; }
+        public string BasePath { get; set; }
 
-        public static string PrivateKeyPath { get; set; }
-        public static string Issuer { get; set; }
-        public static string Account { get; set; }
-        public static string Scope { get; set; }
-        private static string Token = "";
+        public string PrivateKeyPath { get; set; }
+        public string Issuer { get; set; }
+        public string Account { get; set; }
+        public string Scope { get; set; }
+        private static Dictionary<string, string> Tokens = new Dictionary<string, string>();
 
         public IdentityAuthenticator(string url, string certPath, string account)
         {
@@ -42,8 +42,9 @@ namespace CybeTro.Capture.Core.GalritecIdentity
             if (BasePath.EndsWith("/"))
                 BasePath = BasePath.Substring(0, BasePath.Length - 1);
 
-            if (Token != "" && ValidateAccessToken(Token))
-                return Token;
+            string token;
+            if (Tokens.TryGetValue(BasePath + " " + Issuer, out token) && ValidateAccessToken(token))
+                return token;
 
             var encoded = CreateJwtToken(PrivateKeyPath);
 
@@ -90,11 +91,11 @@ namespace CybeTro.Capture.Core.GalritecIdentity
                 }
                 catch (System.TimeoutException ex)
                 {
-                    throw new Identity_AuthenticatorException("O sistema demorou para responder. Tente novamente mais tarde.", ex.InnerException);
+                    throw new Identity_AuthenticatorException("O sistema demorou para responder. Tente novamente mais tarde.", ex);
                 }
                 catch (Exception ex)
                 {
-                    throw new Identity_AuthenticatorException("Falha na requisição do AccessToken. ", ex.InnerException);
+                    throw new Identity_AuthenticatorException("Falha na requisição do AccessToken. ", ex);
                 }
 
             }
@@ -105,7 +106,7 @@ namespace CybeTro.Capture.Core.GalritecIdentity
                 throw new Identity_AuthenticatorException("Não foi possível recuperar o access token do Identity. JSON: " + json);
             }
 
-            return Token = (string)json["access_token"];
+            return Tokens[BasePath + " " + Issuer] = (string)json["access_token"];
         }
 
         private string CreateJwtToken(string pathPrivateKey)
@@ -113,11 +114,13 @@ namespace CybeTro.Capture.Core.GalritecIdentity
             try
             {
                 //Leitura (deserializacao) e obtecao do arquivo (certificado) que contem a chave privada que representa o cliente que está requisitando
-                System.IO.StreamReader reader = new System.IO.StreamReader(pathPrivateKey); // private_key.pem | non_encripted_key.pem
-                var reader2 = new PemReader(reader);
-                var keyObject = reader2.ReadObject();
-                var privKey = DotNetUtilities.ToRSAParameters((RsaPrivateCrtKeyParameters)keyObject);
-                reader.Dispose();
+                RSAParameters privKey;
+                using (System.IO.StreamReader reader = new System.IO.StreamReader(pathPrivateKey)) // private_key.pem | non_encripted_key.pem
+                {
+                    var reader2 = new PemReader(reader);
+                    var keyObject = reader2.ReadObject();
+                    privKey = DotNetUtilities.ToRSAParameters((RsaPrivateCrtKeyParameters)keyObject);
+                }
 
                 var crypto = new RSACryptoServiceProvider();
                 crypto.ImportParameters(privKey);
@@ -152,27 +155,27 @@ namespace CybeTro.Capture.Core.GalritecIdentity
             }
             catch (ArgumentNullException ex)
             {
-                throw new Identity_AuthenticatorException("Argumento inválido ou inexistente.", ex.InnerException);
+                throw new Identity_AuthenticatorException("Argumento inválido ou inexistente.", ex);
             }
             catch (FormatException ex)
             {
-                throw new Identity_AuthenticatorException("Formatação inválida.", ex.InnerException);
+                throw new Identity_AuthenticatorException("Formatação inválida.", ex);
             }
             catch (TimeoutException ex)
             {
-                throw new Identity_AuthenticatorException("O sistema demorou para responder. Tente novamente mais tarde.", ex.InnerException);
+                throw new Identity_AuthenticatorException("O sistema demorou para responder. Tente novamente mais tarde.", ex);
             }
             catch (FileNotFoundException ex)
             {
-                throw new Identity_AuthenticatorException("Não foi possivel localizar o arquivo '" + PrivateKeyPath + "'.", ex.InnerException);
+                throw new Identity_AuthenticatorException("Não foi possivel localizar o arquivo '" + PrivateKeyPath + "'.", ex);
             }
             catch (DirectoryNotFoundException ex)
             {
-                throw new Identity_AuthenticatorException("O arquivo ou parte do caminho '" + PrivateKeyPath + "' não foi localizado!", ex.InnerException);
+                throw new Identity_AuthenticatorException("O arquivo ou parte do caminho '" + PrivateKeyPath + "' não foi localizado!", ex);
             }
             catch (IOException ex)
             {
-                throw new Identity_AuthenticatorException("Não foi acessar o arquivo '" + PrivateKeyPath + "' pois o mesmo está em uso por outra aplicação.", ex.InnerException);
+                throw new Identity_AuthenticatorException("Não foi acessar o arquivo '" + PrivateKeyPath + "' pois o mesmo está em uso por outra aplicação.", ex);
             }
 
         }

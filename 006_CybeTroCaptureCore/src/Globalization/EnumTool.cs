@@ -120,8 +120,8 @@ namespace CybeTro.Capture.Core.Globalization
       if (!value.StartsWith(enumType.Name + "."))
         throw new ArgumentException(Strings.MissingEnumTypeName(enumType.Name));
 
-      // Skips the type name and the dot; the member part is always parsed ignoring case.
-      return Parse<T>(value.Substring(enumType.Name.Length + 1), true);
+      // Skips the type name and the dot.
+      return Parse<T>(value.Substring(enumType.Name.Length + 1), ignoreCase);
     }
 
     /// <summary>

@@ -19,10 +19,7 @@ namespace CybeTro.Capture.Core.Model
     Barcode = 0x80,
     UniqueKey = 0x100,
     Money = 0x200,
-    /// <summary>
-    /// Biometric 0x210 is not a single bit: it equals Money | LocationCode.
-    /// </summary>
-    Biometric = 0x210
+    Biometric = 0x400
   }
 
 }

@@ -46,10 +46,6 @@ namespace CybeTro.Capture.Core.Model
             }
         }
 
-        /// <summary>
-        /// The change notification sends "Class", not "ClassId". Any listener matching on the
-        /// property name must use that string.
-        /// </summary>
         public int ClassId
         {
             get { return _classId; }
@@ -58,7 +54,7 @@ namespace CybeTro.Capture.Core.Model
                 if (_classId != value)
                 {
                     _classId = value;
-                    this.NotifyPropertyChanged("Class");
+                    this.NotifyPropertyChanged("ClassId");
                 }
             }
         }

@@ -23,12 +23,14 @@ namespace CybeTro.Capture.Core.Net {
         public short Ttl { get; set; }
         public bool IsAvailable {
             get {
-                // The first read always probes because _lastCheck starts at DateTime.MinValue.
-                if (DateTime.Now.Subtract(_lastCheck).TotalMinutes >= 10) {
-                    _lastCheck = DateTime.Now;
-                    // The remote probe runs only when a local interface is up, so it is skipped
-                    // while offline.
-                    _isAvailable = DetectLocalNetworkAvailability() && DetectRemoteNetworkAvailability();
+                lock (_eventSync) {
+                    // The first read always probes because _lastCheck starts at DateTime.MinValue.
+                    if (DateTime.Now.Subtract(_lastCheck).TotalMinutes >= 10) {
+                        _lastCheck = DateTime.Now;
+                        // The remote probe runs only when a local interface is up, so it is skipped
+                        // while offline.
+                        _isAvailable = DetectLocalNetworkAvailability() && DetectRemoteNetworkAvailability();
+                    }
                 }
                 // Logging reads Instances.xml from disk on every call, even when the cached value
                 // is returned.
@@ -93,9 +95,8 @@ namespace CybeTro.Capture.Core.Net {
                     XPathNavigator xNode =
                         navigator.SelectSingleNode("/Settings/ClientURL");
                     if (xNode != null) {
-                        // Only the scheme prefix is removed; a trailing path or port stays in the
-                        // value.
-                        result = xNode.Value.Trim().Replace("https://", "").Replace("http://", "");
+                        // The scheme prefix, a port and a path are removed.
+                        result = xNode.Value.Trim().Replace("https://", "").Replace("http://", "").Split('/', ':')[0];
                     }
                 }
                 return result;
@@ -127,8 +128,6 @@ namespace CybeTro.Capture.Core.Net {
         }
 
         private void NetworkChange_NetworkAvailabilityChanged(object sender, NetworkAvailabilityEventArgs e) {
-            // The lock covers only this handler; the IsAvailable getter writes the same fields
-            // without it.
             lock (_eventSync) {
                 _lastCheck = DateTime.Now;
                 _isAvailable = DetectLocalNetworkAvailability() && DetectRemoteNetworkAvailability();
@@ -179,11 +178,12 @@ namespace CybeTro.Capture.Core.Net {
         public static bool IsAddressAvailable(string address) {
             bool isSuccess = true;
             try {
-                WebClient cli = new WebClient();
-                HttpWebRequest req = (HttpWebRequest)WebRequest.Create(address);
-                HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
-                if (resp.StatusCode != HttpStatusCode.OK)
-                    isSuccess = false;
+                using (WebClient cli = new WebClient()) {
+                    HttpWebRequest req = (HttpWebRequest)WebRequest.Create(address);
+                    using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())
+                        if (resp.StatusCode != HttpStatusCode.OK)
+                            isSuccess = false;
+                }
             } catch {
                 isSuccess = false;
             }

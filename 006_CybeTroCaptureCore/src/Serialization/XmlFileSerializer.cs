@@ -84,18 +84,18 @@ namespace CybeTro.Capture.Core.Serialization
             {
                 string fileNameBak = Path.Combine( Path.GetDirectoryName( fileName ), Path.GetFileNameWithoutExtension( fileName ) + ".bak" );
 
-                if( File.Exists( fileName ) )
-                {
-                    if( File.Exists( fileNameBak ) )
-                    {
-                        File.Delete( fileNameBak );
-                    }
-
-                    File.Move( fileName, fileNameBak );
-                }
-
                 lock( _locker )
                 {
+                    if( File.Exists( fileName ) )
+                    {
+                        if( File.Exists( fileNameBak ) )
+                        {
+                            File.Delete( fileNameBak );
+                        }
+
+                        File.Move( fileName, fileNameBak );
+                    }
+
                     using( FileStream fileStream = new FileStream( fileName, FileMode.Create, FileAccess.Write, FileShare.None, 0x1024, FileOptions.WriteThrough ) )
                     {
                         XmlSerializer xmlSerializer = new XmlSerializer( typeof( T ) );
@@ -107,11 +107,11 @@ namespace CybeTro.Capture.Core.Serialization
                             xmlSerializer.Serialize( writer, obj );
                         }
                     }
-                }
 
-                if( File.Exists( fileNameBak ) )
-                {
-                    File.Delete( fileNameBak );
+                    if( File.Exists( fileNameBak ) )
+                    {
+                        File.Delete( fileNameBak );
+                    }
                 }
             }
             catch( Exception e )

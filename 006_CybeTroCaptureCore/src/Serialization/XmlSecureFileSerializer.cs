@@ -100,18 +100,18 @@ namespace CybeTro.Capture.Core.Serialization
             {
                 string fileNameBak = Path.Combine(Path.GetDirectoryName(fileName), Path.GetFileNameWithoutExtension(fileName) + ".bak");
 
-                if (File.Exists(fileName))
-                {
-                    if (File.Exists(fileNameBak))
-                    {
-                        File.Delete(fileNameBak);
-                    }
-
-                    File.Move(fileName, fileNameBak);
-                }
-
                 lock (_locker)
                 {
+                    if (File.Exists(fileName))
+                    {
+                        if (File.Exists(fileNameBak))
+                        {
+                            File.Delete(fileNameBak);
+                        }
+
+                        File.Move(fileName, fileNameBak);
+                    }
+
                     using (FileStream fileStream = new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.None, 0x1024, FileOptions.WriteThrough))
                     {
                         using (SecureStreamWriter secureStreamWriter = new SecureStreamWriter(fileStream, Key))
@@ -126,11 +126,11 @@ namespace CybeTro.Capture.Core.Serialization
                             }
                         }
                     }
-                }
 
-                if (File.Exists(fileNameBak))
-                {
-                    File.Delete(fileNameBak);
+                    if (File.Exists(fileNameBak))
+                    {
+                        File.Delete(fileNameBak);
+                    }
                 }
             }
             catch (Exception e)

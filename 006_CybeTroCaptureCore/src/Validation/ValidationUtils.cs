@@ -35,6 +35,7 @@ namespace CybeTro.Capture.Core.Validation
                 temp.Equals( "33333333333" ) ||
                 temp.Equals( "22222222222" ) ||
                 temp.Equals( "11111111111" ) ||
+                temp.Equals( "00000000000" ) ||
                 temp.Equals( "12345678909" ) ||
                 temp.Length != 11 )
                 return false;
