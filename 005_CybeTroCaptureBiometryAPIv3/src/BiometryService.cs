@@ -44,14 +44,20 @@ namespace CybeTro.Capture.Biometry.API.v3
                     {
                         File.WriteAllBytes(CertificateFile, contentCert);
                     }
-                    // The token is fetched once, here, and reused unchanged on every later request
-                    // from this instance.
-                    _token = new Identity_Authenticator.Identity_Authenticator().GetToken(aud, CertificateFile, accountName, tenantID);
-                    // The certificate is removed as soon as the token is obtained, so it stays on
-                    // disk only for the token request.
-                    if (File.Exists(CertificateFile))
+                    try
                     {
-                        File.Delete(CertificateFile);
+                        // The token is fetched once, here, and reused unchanged on every later request
+                        // from this instance.
+                        _token = new Identity_Authenticator.Identity_Authenticator().GetToken(aud, CertificateFile, accountName, tenantID);
+                    }
+                    finally
+                    {
+                        // The certificate is removed once the token request ends, whatever its
+                        // outcome, so it stays on disk only for that request.
+                        if (File.Exists(CertificateFile))
+                        {
+                            File.Delete(CertificateFile);
+                        }
                     }
                 }
             }
