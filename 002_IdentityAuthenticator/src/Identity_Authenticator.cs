@@ -107,6 +107,8 @@ namespace Identity_Authenticator
                     MinCallTime *= 2;
                 }
                 NextCall = DateTime.Now.AddMinutes(MinCallTime);
+                // The first call after the window reaches the service once.
+                TryAgain = true;
                 throw new Identity_AuthenticatorException($"Ocorreram '{ErrorCount}' erros na requisição! Próxima tentativa ocorrerá em '{MinCallTime}' minuto(s).");
             }
         }
@@ -118,7 +120,7 @@ namespace Identity_Authenticator
         /// <exception cref="Exception"></exception>
         private static string Request(string aud, string privateKeyPath, string serviceAccountName, string tenantID, string scope = "*")
         {
-            // Issuer doubles as the cache key in Onboarding, so the same account and tenant in any
+            // Issuer is part of the cache key in Onboarding, so the same account and tenant in any
             // letter case share one cached token.
             Onboarding.PrivateKeyPath = privateKeyPath;
             Onboarding.Issuer = $"{serviceAccountName.ToLower()}@{tenantID.ToLower()}.iam.acesso.io";
@@ -138,6 +140,8 @@ namespace Identity_Authenticator
             catch (Identity_AuthenticatorException ex)
             {
                 ErrorCount++;
+                // A failed retry backs off again on the next call.
+                TryAgain = false;
                 Console.WriteLine("Ocorreu um erro na criação do Token!");
                 throw ex;
             }

@@ -36,6 +36,8 @@ namespace CybeTro.Capture.Tests
             string token = new TokenClient().GetToken(_settings.PlatformAuthAud, _keyFile, _settings.PlatformAuthSub, _settings.PlatformAuthTenantID);
             Assert.Equal(3, token.Split('.').Length);
             Assert.Equal(token, new TokenClient().GetToken(_settings.PlatformAuthAud + "/", _keyFile, _settings.PlatformAuthSub.ToUpper(), _settings.PlatformAuthTenantID));
+            // Another scope gets a token of its own.
+            Assert.NotEqual(token, new TokenClient().GetToken(_settings.PlatformAuthAud, _keyFile, _settings.PlatformAuthSub, _settings.PlatformAuthTenantID, "documentos"));
 
             // Core's copy takes the issuer whole.
             string coreToken = new IdentityAuthenticator(_settings.PlatformAuthURL, _keyFile, _settings.PlatformAuthISS).GetAccessToken();
@@ -70,6 +72,13 @@ namespace CybeTro.Capture.Tests
                 // Now every account waits.
                 Assert.StartsWith("Próxima requisição agendada para",
                     Assert.Throws<TokenException>(() => new TokenClient().GetToken(_settings.PlatformAuthAud, _keyFile, _settings.PlatformAuthSub, _settings.PlatformAuthTenantID)).Message);
+                // Each time the window is over, the service is asked once more; a refusal opens a window twice as long.
+                FieldInfo nextCall = typeof(TokenClient).GetField("NextCall", BindingFlags.NonPublic | BindingFlags.Static);
+                foreach (string expected in new[] { "Não foi possível recuperar o access token do Identity.", "Ocorreram '12' erros na requisição! Próxima tentativa ocorrerá em '2' minuto(s).", "Não foi possível recuperar o access token do Identity." })
+                {
+                    nextCall.SetValue(null, DateTime.Now);
+                    Assert.StartsWith(expected, Assert.Throws<TokenException>(() => new TokenClient().GetToken(_settings.PlatformAuthAud, _keyFile, "outra", _settings.PlatformAuthTenantID)).Message);
+                }
             }
             finally
             {

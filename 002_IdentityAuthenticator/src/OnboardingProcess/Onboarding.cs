@@ -28,7 +28,8 @@ namespace Identity_Authenticator.OnboardingProcess
         public static string Scope { get; set; }
         public static string CustomAud { get; set; }
         /// <summary>
-        /// Token cache keyed by Issuer, holding the raw access token returned by the service.
+        /// Token cache keyed by Issuer, audience and scope, holding the raw access token returned
+        /// by the service.
         /// </summary>
         private static Dictionary<string, string> Tokens = new Dictionary<string, string>();
 
@@ -45,8 +46,9 @@ namespace Identity_Authenticator.OnboardingProcess
             {
                 BasePath = BasePath.Substring(0, BasePath.Length - 1);
             }
+            var tokenKey = $"{Issuer} {BasePath} {CustomAud} {Scope}";
             //Verificando se já temos token para utilização.
-            if (Tokens.TryGetValue(Issuer, out var token))
+            if (Tokens.TryGetValue(tokenKey, out var token))
             {
                 // A cached token is reused only while more than ten minutes remain before its exp
                 // claim.
@@ -58,7 +60,7 @@ namespace Identity_Authenticator.OnboardingProcess
                 else
                 {
                     //Remoção do token inválido.
-                    Tokens.Remove(Issuer);
+                    Tokens.Remove(tokenKey);
                 }
             }
 
@@ -133,11 +135,11 @@ namespace Identity_Authenticator.OnboardingProcess
                 }
                 catch (TimeoutException ex)
                 {
-                    throw new Identity_AuthenticatorException("O sistema demorou para responder. Tente novamente mais tarde.", ex.InnerException);
+                    throw new Identity_AuthenticatorException("O sistema demorou para responder. Tente novamente mais tarde.", ex);
                 }
                 catch (Exception ex)
                 {
-                    throw new Identity_AuthenticatorException("Falha na requisição do AccessToken. ", ex.InnerException);
+                    throw new Identity_AuthenticatorException("Falha na requisição do AccessToken. ", ex);
                 }
             }
 
@@ -152,8 +154,8 @@ namespace Identity_Authenticator.OnboardingProcess
                 throw new Identity_AuthenticatorException($"Não foi possível recuperar o access token do Identity. JSON: '{jsresponse}'");
             }
             // Add throws if the key already exists, which can happen when two callers for the same
-            // Issuer miss the cache together.
-            Tokens.Add(Issuer, (string)jsresponse["access_token"]);
+            // key miss the cache together.
+            Tokens.Add(tokenKey, (string)jsresponse["access_token"]);
             return (string)jsresponse["access_token"];
         }
 
@@ -173,10 +175,12 @@ namespace Identity_Authenticator.OnboardingProcess
                     aud = CustomAud;
                 }
 
-                // The reader and stream are not disposed here, so the key file handle is released
-                // only when collected.
-                PemReader pem = new PemReader(new StreamReader(pathPrivateKey));
-                object privateKeyObject = pem.ReadObject();
+                object privateKeyObject;
+                using (StreamReader reader = new StreamReader(pathPrivateKey))
+                {
+                    PemReader pem = new PemReader(reader);
+                    privateKeyObject = pem.ReadObject();
+                }
 
                 if (privateKeyObject == null)
                 {
@@ -223,33 +227,35 @@ namespace Identity_Authenticator.OnboardingProcess
             }
             catch (ArgumentNullException ex)
             {
-                // Every handler passes ex.InnerException, usually null, so the original exception
-                // is not kept as the cause.
-                throw new Identity_AuthenticatorException("Argumento inválido ou inexistente.", ex.InnerException);
+                throw new Identity_AuthenticatorException("Argumento inválido ou inexistente.", ex);
             }
             catch (FormatException ex)
             {
-                throw new Identity_AuthenticatorException("Formatação inválida.", ex.InnerException);
+                throw new Identity_AuthenticatorException("Formatação inválida.", ex);
             }
             catch (TimeoutException ex)
             {
-                throw new Identity_AuthenticatorException("O sistema demorou para responder. Tente novamente mais tarde.", ex.InnerException);
+                throw new Identity_AuthenticatorException("O sistema demorou para responder. Tente novamente mais tarde.", ex);
             }
             catch (FileNotFoundException ex)
             {
-                throw new Identity_AuthenticatorException($"Não foi possivel localizar o arquivo '{PrivateKeyPath}'.", ex.InnerException);
+                throw new Identity_AuthenticatorException($"Não foi possivel localizar o arquivo '{PrivateKeyPath}'.", ex);
             }
             catch (DirectoryNotFoundException ex)
             {
-                throw new Identity_AuthenticatorException($"O arquivo ou parte do caminho '{PrivateKeyPath}' não foi localizado!", ex.InnerException);
+                throw new Identity_AuthenticatorException($"O arquivo ou parte do caminho '{PrivateKeyPath}' não foi localizado!", ex);
             }
             catch (IOException ex)
             {
-                throw new Identity_AuthenticatorException($"Não foi acessar o arquivo '{PrivateKeyPath}' pois o mesmo está em uso por outra aplicação.", ex.InnerException);
+                throw new Identity_AuthenticatorException($"Não foi acessar o arquivo '{PrivateKeyPath}' pois o mesmo está em uso por outra aplicação.", ex);
+            }
+            catch (Identity_AuthenticatorException)
+            {
+                throw;
             }
             catch(Exception ex)
             {
-                throw new Identity_AuthenticatorException("Ocorreu um erro inesperado.", ex.InnerException);
+                throw new Identity_AuthenticatorException("Ocorreu um erro inesperado.", ex);
             }
         }
 
