@@ -67,7 +67,7 @@ namespace CybeTro.Capture
             #region Campos
 
             private CommandLine _commandLine;
-            private bool _uploadPendingBatches;
+            private bool? _uploadPendingBatches;
 
             #endregion
 
@@ -80,7 +80,7 @@ namespace CybeTro.Capture
             public HandlerOptions(CommandLine commandLine)
             {
                 _commandLine = commandLine;
-                _uploadPendingBatches = false;
+                _uploadPendingBatches = null;
             }
 
             #endregion
@@ -141,14 +141,14 @@ namespace CybeTro.Capture
                 {
                     try
                     {
-                        if (!_uploadPendingBatches)
+                        if (!_uploadPendingBatches.HasValue)
                         {
                             _uploadPendingBatches = _commandLine.Flags.Exists(p => p.Flag.Equals("push", StringComparison.InvariantCultureIgnoreCase));
                         }
                     }
                     catch
                     { }
-                    return _uploadPendingBatches;
+                    return _uploadPendingBatches == true;
                 }
                 
                 set
@@ -240,7 +240,7 @@ namespace CybeTro.Capture
                     var redirectPath = commandLine.Arguments.Where(p => p.StartsWith(postProtocolCommand, StringComparison.InvariantCultureIgnoreCase)).FirstOrDefault();
                     if (redirectPath != null && redirectPath.Length > 0)
                     {
-                        redirectPath = redirectPath.Replace(postProtocolCommand, String.Empty);
+                        redirectPath = redirectPath.Substring(postProtocolCommand.Length);
                         redirectPath = HttpUtility.UrlDecode(redirectPath);
                         return JsonConvert.DeserializeObject<PostDefinition>(redirectPath.FromBase64String());
                     }

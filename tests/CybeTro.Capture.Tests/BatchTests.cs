@@ -157,21 +157,73 @@ namespace CybeTro.Capture.Tests
             // A station the portal does not know: the batch stays local with the portal's code.
             var lost = new BatchPackage(new EOBatch { Key = "lost-" + Guid.NewGuid().ToString("N"), Class = new EOBatchClass(20, "CADASTRO", "Cadastro", false) }, Profile);
             lost.Save();
-            // A queued batch the portal does not have: back to Local, to be created again.
-            var gone = new BatchPackage(new EOBatch { Key = "gone-" + Guid.NewGuid().ToString("N"), Id = 99999 }, Profile);
+            // A queued batch the portal does not have: back to Local, to be created again (which the unknown
+            // station refuses).
+            var gone = new BatchPackage(new EOBatch { Key = "gone-" + Guid.NewGuid().ToString("N"), Id = 99999, Class = new EOBatchClass(20, "CADASTRO", "Cadastro", false) }, Profile);
             gone.Save(BatchPackage.StepInfo.Queue);
 
             BatchUploadManagerInputParams input = UploadParams();
             input.StationId = 777;
-            ClientSession.RunUploader(input, () => BatchPackage.Load(Path.Combine(Profile.ImageQueueFolder, gone.GetPackageFileName()), Profile).StatusCode == BatchPackage.StatusCodes.BatchNotFound
+            ClientSession.RunUploader(input, () => BatchPackage.Load(Path.Combine(Profile.ImageQueueFolder, gone.GetPackageFileName()), Profile).StatusCode == BatchPackage.StatusCodes.InvalidStation
                 && BatchPackage.Load(Path.Combine(Profile.ImageQueueFolder, lost.GetPackageFileName()), Profile).StatusCode == BatchPackage.StatusCodes.InvalidStation);
 
-            Assert.Equal(BatchPackage.StepInfo.Local, BatchPackage.Load(Path.Combine(Profile.ImageQueueFolder, gone.GetPackageFileName()), Profile).Step);
+            BatchPackage recreated = BatchPackage.Load(Path.Combine(Profile.ImageQueueFolder, gone.GetPackageFileName()), Profile);
+            Assert.Equal(new object[] { BatchPackage.StepInfo.Local, 0L }, new object[] { recreated.Step, recreated.Batch.Id });
             BatchPackage refused = BatchPackage.Load(Path.Combine(Profile.ImageQueueFolder, lost.GetPackageFileName()), Profile);
             Assert.Equal(BatchPackage.StepInfo.Local, refused.Step);
             Assert.True(refused.SendAttempts > 0);
             File.Delete(Path.Combine(Profile.ImageQueueFolder, gone.GetPackageFileName()));
             File.Delete(Path.Combine(Profile.ImageQueueFolder, lost.GetPackageFileName()));
+        }
+
+        [Fact]
+        public void ABatchThePortalLostIsCreatedAndSentAgain()
+        {
+            string[] before = Keys(Profile.ImageQueueFolder);
+            Assert.True(Send(Capture("CADASTRO", "RG")).Result);
+            string key = Keys(Profile.ImageQueueFolder).Except(before).Single();
+            // Sent and queued once, under an id the portal does not know.
+            BatchPackage package = BatchPackage.Load(Path.Combine(Profile.ImageQueueFolder, key + ".xml"), Profile);
+            package.Batch.Id = 999999999;
+            package.Blocks.ForEach(b => b.IsUploaded = true);
+            package.Save(BatchPackage.StepInfo.Import);
+
+            ClientSession.RunUploader(UploadParams(), () => File.Exists(Path.Combine(Profile.ImageArchiveFolder, key + ".xml")));
+
+            BatchPackage archived = BatchPackage.Load(Path.Combine(Profile.ImageArchiveFolder, key + ".xml"), Profile);
+            Assert.NotEqual(999999999, archived.Batch.Id);
+            Assert.Equal(File.ReadAllBytes(Path.Combine(Profile.ImageArchiveFolder, key + ".zip")),
+                File.ReadAllBytes(Path.Combine(ClientSession.PortalFilesFolder, archived.Batch.Id + ".zip")));
+        }
+
+        [Fact]
+        public void TheReceiptSkipsAnUnreadablePackageAndListsOneItCannotArchive()
+        {
+            string[] broken = { Path.Combine(Profile.ImageProtocolFolder, "broken.xml"), Path.Combine(Profile.ImageProtocolFolder, "broken.bak") };
+            foreach (string file in broken)
+                File.WriteAllText(file, "<broken");
+            long id;
+            using (var service = new CybeTro.Capture.Services.Client.RMWSCapture { Url = Settings.Instance.ClientAddress })
+                id = service.NewBatchAndObject(ClientSession.User, ClientSession.Password, Settings.Instance.Station.Id, 10, ">|stuck|ana|2024-05-02 10:00|");
+            var stuck = new BatchPackage(new EOBatch { Key = "stuck-" + Guid.NewGuid().ToString("N"), Id = id, Class = new EOBatchClass(10, "CONTRATO", "Contratos", true) }, Profile);
+            stuck.Save(BatchPackage.StepInfo.Protocol);
+            // A folder stands where the archived package would go.
+            string inTheWay = Path.Combine(Profile.ImageArchiveFolder, stuck.GetPackageFileName());
+            Directory.CreateDirectory(inTheWay);
+            try
+            {
+                var worker = new DeliveryProtocolWorker(new DeliveryProtocolInputParams(Settings.Instance.ClientAddress, ClientSession.User,
+                    ClientSession.Secure(ClientSession.Password), Profile.ImageProtocolFolder, Settings.Instance.Station.Id, "CONTRATO"));
+                worker.StartWorkerSynchronous();
+                Assert.Null(worker.WorkerException);
+                Assert.Contains(worker.Result.Batches, b => b.Key == stuck.Batch.Key);
+            }
+            finally
+            {
+                Directory.Delete(inTheWay);
+                foreach (string file in broken.Concat(new[] { Path.Combine(Profile.ImageProtocolFolder, stuck.GetPackageFileName()) }))
+                    File.Delete(file);
+            }
         }
 
         [Fact]

@@ -117,6 +117,17 @@ namespace CybeTro.Capture.Tests
         }
 
         [Fact]
+        public void EveryPageOfTheReceiptIsLaidOutAsTheFirst()
+        {
+            var batches = Enumerable.Range(1, 60).Select(i => new EOBatch { Key = "k" + i, Id = i, Date = DateTime.Now }).ToArray();
+            var worker = new DeliveryProtocolReportWorker(new DeliveryProtocolReportInputParams(1, DateTime.Now, ClientSession.User, "Porto", "Contratos",
+                batches, new[] { new EODeliveryProtocolItem("@BATCH", "@BATCH", 0) }, 10));
+            worker.StartWorkerSynchronous();
+            Assert.Equal(2, worker.Result.Document.Pages.Count);
+            Assert.All(worker.Result.Document.Pages, p => Assert.Equal(new[] { 90, 595, 842 }, new[] { p.Rotation, (int)p.Width, (int)p.Height }));
+        }
+
+        [Fact]
         public void OptionsAreSavedAndReadBack()
         {
             int interval = Settings.Instance.Upload.UploadInterval;

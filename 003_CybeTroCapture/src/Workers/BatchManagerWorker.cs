@@ -370,8 +370,8 @@ namespace CybeTro.Capture.Workers
             }
             catch (IOException ioex)
             {
-                // Only a locked-file IOException is reported; other IO errors end the check
-                // without an error.
+                // A locked file gets its own message; other IO errors report the file as
+                // unreadable.
                 if (ProgramFileUtils.IsFileLocked(ioex))
                 {
                     throw new BatchManagerWorkerException(
@@ -379,6 +379,7 @@ namespace CybeTro.Capture.Workers
                             Strings.GetString("Um ou mais arquivos estão sendo usados por outro programa. Feche o programa onde o arquivo está sendo usado e tente novamente."),
                             Path.GetFileName(file.FileName)));
                 }
+                throw new BatchManagerWorkerException(String.Format(errorMessage, Path.GetFileName(file.FileName)));
             }
             catch (BatchManagerWorkerException)
             {

@@ -69,12 +69,13 @@ namespace CybeTro.Capture.Workers
                         for (var i = 0; i < orderedFiles.Count; i++)
                         {
                             var fileInfo = orderedFiles[i];
-                            // Get the package from a file
-                            var package = BatchPackage.Load(fileInfo.FullName, userProfile);
+                            BatchPackage package;
 
                             // If it was not possible to load the BatchPackage skip it
                             try
                             {
+                                // Get the package from a file
+                                package = BatchPackage.Load(fileInfo.FullName, userProfile);
                                 if (package == null)
                                 {
                                     
@@ -187,11 +188,15 @@ namespace CybeTro.Capture.Workers
                                      int Status = CheckStatus(package, inputParams);
                                      switch (Status)
                                      {
-                                         // A rejected or missing batch goes back to Upload so its
-                                         // content is sent and queued again.
-                                         case -1: // Batch was rejected
-                                             // Forget the file transfer and reauthorize it - returns to the "upload" step
-                                             package.Save(BatchPackage.StepInfo.Upload);
+                                         // A rejected batch goes back to Upload so its content is
+                                         // sent and queued again; a missing one goes back to Local
+                                         // so it is created again first.
+                                         case -1: // Batch was rejected or not found
+                                             // Forget the file transfer and reauthorize it - returns to the "upload" step, or to "local" when not found
+                                             package.Blocks.ForEach(p => p.IsUploaded = false);
+                                             if (package.StatusCode == BatchPackage.StatusCodes.BatchNotFound)
+                                                 package.Batch.Id = 0;
+                                             package.Save(package.Batch.Id == 0 ? BatchPackage.StepInfo.Local : BatchPackage.StepInfo.Upload);
                                              break;
                                          case 1: // Batch has finished production
                                              // Finished batches go to Protocol only when their
@@ -206,8 +211,9 @@ namespace CybeTro.Capture.Workers
                                 }
 
                             }
-                            catch (Exception)
+                            catch (Exception ex)
                             {
+                                Log.WriteError(Instances.InstancesLoad.InstanceSelected.InstanceName, "BatchUploadService: Exception while sending batch package '" + fileInfo + "' (for user '" + userProfile.UserName + "')", ex);
                                 // Keeps a specific status code set by a step and records
                                 // GeneralError only when none was set, so the next pass can resume
                                 // from the saved step.
@@ -443,6 +449,8 @@ namespace CybeTro.Capture.Workers
                     package.SendAttempts++;
                     // Forget the batch creation - returns to the "local" step
                     package.StatusCode = BatchPackage.StatusCodes.BatchNotFound;
+                    package.Batch.Id = 0;
+                    package.Blocks.ForEach(p => p.IsUploaded = false);
                     package.Step = BatchPackage.StepInfo.Local;
                     sentStatus = false;
                 }

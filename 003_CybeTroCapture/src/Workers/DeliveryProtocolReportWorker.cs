@@ -105,8 +105,7 @@ namespace CybeTro.Capture.Workers
 
             // Define as dimensoes do papel que será utilizado para a emissão do protocolo
             page.Width = 595;
-            // 595 by 842 points is A4 portrait. Pages added later in the loop do not get these
-            // settings.
+            // 595 by 842 points is A4 portrait.
             page.Height = 842;
 
             // Se houver fields com tamanho fixo definido, visualizador do protocolo irá comportar exatamente
@@ -114,11 +113,11 @@ namespace CybeTro.Capture.Workers
             if (_protocolFields.Where(p => p.ColumnSize > 0).Any())
             {
                 // Worked example: the usable width is 595 - 15 - 15 = 565. With sizes 100, 0 and
-                // 0, the sum is 100 and floor((565 - 100) / 3) = 155, so each unsized column gets
-                // 155. If the fixed sizes add up to more than 565, the value is negative.
+                // 0, the sum is 100 and floor((565 - 100) / 2) = 232, so each unsized column gets
+                // 232. If the fixed sizes add up to more than 565, the value is negative.
                 var sumOfFixedWidth = _protocolFields.Sum(p => p.ColumnSize);
                 var pageWidth = page.Width - this._leftMargin - this._rightMargin;
-                var variableFieldWidth = (long) Math.Floor((pageWidth - sumOfFixedWidth) / _protocolFields.Count);
+                var variableFieldWidth = (long) Math.Floor((pageWidth - sumOfFixedWidth) / _protocolFields.Count(p => p.ColumnSize == 0));
                 _protocolFields.Where(p => p.ColumnSize == 0).ToList().ForEach(a => a.ColumnSize = variableFieldWidth);
             }
             else
@@ -145,6 +144,9 @@ namespace CybeTro.Capture.Workers
                 {
                     // cria uma nova pagina e ressete o offset y
                     page = doc.Pages.Add();
+                    page.Rotation = doc.Pages[0].Rotation;
+                    page.Width = doc.Pages[0].Width;
+                    page.Height = doc.Pages[0].Height;
 
                     // Desenha o cabecalho da pagina
                     DrawHeader(page, this._topMargin);
@@ -187,7 +189,7 @@ namespace CybeTro.Capture.Workers
 
             PDFFont infoFont = new PDFStandardFont(PDFStandardFontFace.Helvetica, 10);
 
-            var lineDescriptionHeight = PDFTextEngine.GetStringHeight("Emitido em {0} para a classe {1} por {2} a partir de {3}", titleFontBold, page.Width);
+            var lineDescriptionHeight = PDFTextEngine.GetStringHeight("Emitido em {0} para a classe {1} por {2} a partir de {3}", infoFont, page.Width);
 
             page.Canvas.DrawString(
                 String.Format(

@@ -56,11 +56,10 @@ namespace CybeTro.Capture.Workers
                     for (int i = 0; i < files2.Count; i++)
                     {
                         FileInfo file = files2[i];                        
-                        // Load runs outside the try, so an exception thrown here is caught only by
-                        // the outer handler and aborts the whole run instead of skipping the file.
-                        BatchPackage package = BatchPackage.Load(file.FullName, profile);
+                        BatchPackage package;
                         try
                         {
+                            package = BatchPackage.Load(file.FullName, profile);
                             if (package == null)
                             {
                                 Log.WriteTrace(Instances.InstancesLoad.InstanceSelected.InstanceName, "DeliveryProtocolIssuer: Failed to load package from file '" + file.FullName +
@@ -164,8 +163,8 @@ namespace CybeTro.Capture.Workers
                     foreach (BatchPackage package in batchPackageList)
                     {
                         // Each save is tried up to three times; an exception moves on to the next
-                        // attempt. If all three fail, the batch is passed over and nothing is
-                        // reported.
+                        // attempt. If all three fail, the error is logged and a batch that received
+                        // this receipt is still listed in it.
                         for (int i = 0; i < 3; i++)
                         {
                             try
@@ -185,9 +184,13 @@ namespace CybeTro.Capture.Workers
                                 }
                                 break;
                             }
-                            catch
+                            catch (Exception ex)
                             {
-                                continue;
+                                if (i < 2)
+                                    continue;
+                                Log.WriteError(Instances.InstancesLoad.InstanceSelected.InstanceName, String.Format("Unable to save batch package '{0}'", package.Batch.Key), ex);
+                                if (package.Batch.ProtocolId == protocolNumber)
+                                    protocolBatches.Add(package.Batch);
                             }
                         }
                     }

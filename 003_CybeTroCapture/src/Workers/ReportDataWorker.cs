@@ -106,8 +106,8 @@ namespace CybeTro.Capture.Workers
 
                 for (int f = 0; f < fileList.Count; f++)
                 {
-                    // An exception while loading or signalling one file is swallowed, so that file
-                    // is skipped and the loop continues with the next one.
+                    // An exception while loading or signalling one file is reported as the same
+                    // stub package, and the loop continues with the next one.
                     try
                     {
                         // Try to load BatchPackage (pending, protocoling and failed)
@@ -127,7 +127,8 @@ namespace CybeTro.Capture.Workers
                     }
                     catch (Exception)
                     {
-                        // nothing, just suppress
+                        WorkerProgressSignal(new ReportDataWorkerProgress(0, progressMessage,
+                            new BatchPackage(new Core.Model.EOBatch() { Key = fileList[f].Name, }, profile) { StatusCode = BatchPackage.StatusCodes.Unknown }));
                     }
 
                     // Iterruption requested

@@ -355,7 +355,7 @@ namespace CybeTro.Capture.Views.Capture
                                                 }
                                                 catch (Exception)
                                                 {
-                                                    Log.WriteWarning(Instances.InstancesLoad.InstanceSelected.InstanceName, String.Format("Unable to move file from '{0}' to user pickup folder.", printedFile));
+                                                    Log.WriteWarning(Instances.InstancesLoad.InstanceSelected.InstanceName, String.Format("Unable to move file from '{0}' to user pickup folder.", printedDocumentFile));
                                                 }
                                             }
                                         }
@@ -411,7 +411,7 @@ namespace CybeTro.Capture.Views.Capture
                 // Required classifier types are drawn in red. Types that already hold files show
                 // their count in bold, for example "Invoice (3)".
                 Brush _brush = this._data.Types.Where(p => p.Mode == EOTypeMode.Classifier && p.Id == typeId && p.Required).Any()
-                    ? new SolidBrush(Color.Red)
+                    ? Brushes.Red
                     : e.Appearance.GetForeBrush(e.Cache);
 
                 int totalCaptured = this._data.Files.Where(p => p.Folder != null && p.Folder.Id == typeId).Count();
@@ -422,10 +422,13 @@ namespace CybeTro.Capture.Views.Capture
 
                 if (totalCaptured > 0)
                 {
-                    e.Cache.DrawString(
-                        string.Format("{0} ({1})", typeDescription, totalCaptured),
-                        new Font(e.Appearance.Font.Name, e.Appearance.Font.Size, FontStyle.Bold), _brush,
-                        rectangle, e.Appearance.GetStringFormat());
+                    using (Font boldFont = new Font(e.Appearance.Font.Name, e.Appearance.Font.Size, FontStyle.Bold))
+                    {
+                        e.Cache.DrawString(
+                            string.Format("{0} ({1})", typeDescription, totalCaptured),
+                            boldFont, _brush,
+                            rectangle, e.Appearance.GetStringFormat());
+                    }
                 }
                 else
                 {

@@ -447,8 +447,8 @@ namespace CybeTro.Capture.Views.Capture
             int total = lstFiles.Count();
             int cont = 0;
 
-            // Any exception from the batch loop is only logged: the user gets no message and
-            // _sendingError is left unchanged, so sendButton_Click may still call UpdateBatchScan.
+            // Any exception from the batch loop is logged, shown to the user and sets
+            // _sendingError, so sendButton_Click does not call UpdateBatchScan.
             try
             {
                 if (total > 0)
@@ -525,7 +525,9 @@ namespace CybeTro.Capture.Views.Capture
             }
             catch (Exception ex)
             {
+                _sendingError = true;
                 Log.WriteError(Instances.InstancesLoad.InstanceSelected.InstanceName, "Falha ao enviar documentos em lote. ", ex);
+                XtraMessageBox.Show(this, ex.Message, Strings.GetString("Atenção"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 

@@ -405,6 +405,8 @@ namespace CybeTro.Capture.Workers.Capture
 
                     // find the device
                     Device device = deviceManager.Devices.Find(inputParams.Device.Name);
+                    if (device == null)
+                        throw new CaptureScannerWorkerException(Strings.GetString("Scanner não conectado"));
 
                     // subscribe to the event
                     device.ImageAcquiring += ImageAcquiringEventHandler;
