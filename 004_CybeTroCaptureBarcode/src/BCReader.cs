@@ -161,7 +161,15 @@ namespace CybeTro.Capture.Barcode
             // must be an image GDI+ can open.
             if (Path.GetExtension(fileName).Equals(".pdf", StringComparison.InvariantCultureIgnoreCase))
             {
-                return ReadBarcode(ExtractImagesO2(fileName, barcodePDFResolution), barcodeFormats);
+                List<Bitmap> pages = ExtractImagesO2(fileName, barcodePDFResolution);
+                try
+                {
+                    return ReadBarcode(pages, barcodeFormats);
+                }
+                finally
+                {
+                    pages.ForEach(page => page.Dispose());
+                }
             }
             // The bitmap is disposed when the using block ends, so results must not keep a
             // reference to it.
