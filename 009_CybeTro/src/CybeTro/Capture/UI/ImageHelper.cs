@@ -41,11 +41,10 @@ namespace CybeTro.Capture.UI
             // Throws FormatException when the text is not valid base64.
             byte[] imageBytes = Convert.FromBase64String(base64String);
             
-            using (MemoryStream ms = new MemoryStream(imageBytes))
-            {
-              // The second argument keeps the colour-management data embedded in the image.
-              return Image.FromStream(ms, true);
-            }             
+            // The stream stays open for the image's lifetime, as the image reads from it later.
+            MemoryStream ms = new MemoryStream(imageBytes);
+            // The second argument keeps the colour-management data embedded in the image.
+            return Image.FromStream(ms, true);
         }
 
         /// <summary>
