@@ -94,8 +94,8 @@ namespace CybeTro.Capture.Tests
         [Fact]
         public void BiometryServiceCreatesAProcessAndFindsTheSubject()
         {
-            // A key the identity service cannot take leaves no copy behind, so the next service writes its own.
-            Assert.Throws<TokenException>(() => new BiometryService(_settings.BioClientURL, _settings.PlatformAuthAud, _settings.PlatformAuthSub, _settings.BioApiKey,
+            // A key that gets no token leaves no copy behind, so the next service writes its own.
+            Assert.Throws<TokenException>(() => new BiometryService(_settings.BioClientURL, _settings.PlatformAuthAud, "outra", _settings.BioApiKey,
                 Encoding.UTF8.GetBytes("no key"), _settings.PlatformAuthTenantID));
             Assert.Empty(Directory.GetFiles(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Obrobex Digital", "CybeTro Capture", "Certificates")));
             var service = new BiometryService(_settings.BioClientURL, _settings.PlatformAuthAud, _settings.PlatformAuthSub, _settings.BioApiKey,
