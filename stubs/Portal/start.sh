@@ -16,7 +16,7 @@ if [ -f run/portal.pid ] && kill -0 "$(cat run/portal.pid)" 2>/dev/null; then
     exit 0
 fi
 
-if [ ! -f "$DLL" ] || [ -n "$(find . ../../007_CybeTroCaptureServicesClient/src -newer "$DLL" \( -name '*.cs' -o -name '*.csproj' -o -name portal.json \) -not -path './obj/*' -not -path './bin/*' -not -path './run/*' | head -1)" ]; then
+if [ ! -f "$DLL" ] || [ -n "$(find . ../../src/CybeTro.Capture.Services/Client -newer "$DLL" \( -name '*.cs' -o -name '*.csproj' -o -name portal.json \) -not -path './obj/*' -not -path './bin/*' -not -path './run/*' | head -1)" ]; then
     dotnet build Portal.csproj -nologo -v q -o run/bin >run/build.log 2>&1 || { cat run/build.log; exit 1; }
 fi
 
