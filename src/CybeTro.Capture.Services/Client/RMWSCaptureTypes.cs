@@ -1,4 +1,4 @@
-// Data types of the RMWSCapture web service that RMWSCapture.cs and RMWSClassDefs26-31.cs name but do not
+// Data types of the RMWSCapture web service that RMWSCapture.cs and RMWSClassDefinitions.cs name but do not
 // define. Members are the ones the callers read; XML names are the property names in urn:RMWSCapture.
 using System;
 using System.Xml.Serialization;
