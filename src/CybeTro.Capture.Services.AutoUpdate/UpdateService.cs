@@ -90,8 +90,8 @@ namespace CybeTro.Capture.Services.AutoUpdate
         private static string ApplicationPathStatic()
         {
             string programDataPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-            char ds = Path.DirectorySeparatorChar;
-            string appDataPath = "Northwind Labs" + ds + "CybeTro Capture";
+            char separator = Path.DirectorySeparatorChar;
+            string appDataPath = "Northwind Labs" + separator + "CybeTro Capture";
             return Path.Combine(programDataPath, appDataPath);
         }
 
@@ -324,8 +324,8 @@ namespace CybeTro.Capture.Services.AutoUpdate
 
         private void _ipc_OnMessageReceived(byte[] message)
         {
-            var text = _ipcMsgEncoder.GetString(message, 0, message.Length);
-            Log.WriteTrace(InstanceName, string.Format("IPC->MSGRCV=\"{0}\"", text));
+            var messageText = _ipcMsgEncoder.GetString(message, 0, message.Length);
+            Log.WriteTrace(InstanceName, string.Format("IPC->MSGRCV=\"{0}\"", messageText));
         }
 
         private void _ipc_OnClientDisconnected()
