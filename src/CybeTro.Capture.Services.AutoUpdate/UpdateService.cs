@@ -559,13 +559,13 @@ namespace CybeTro.Capture.Services.AutoUpdate
 
             for (var retry = 0; retry < 3; retry++)
             {
-                if (ClearUpgradeNotificationFileEx()) break;
+                if (TryClearUpgradeNotificationFile()) break;
 
                 Thread.Sleep(1000);
             }
         }
 
-        private bool ClearUpgradeNotificationFileEx()
+        private bool TryClearUpgradeNotificationFile()
         {
             try
             {
