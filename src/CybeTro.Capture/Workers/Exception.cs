@@ -24,45 +24,6 @@ namespace CybeTro.Capture.Workers
         public StationInformationWorkerException(string message, Exception innerException) : base(message, innerException) { }
     }
 
-    internal class StationRegistrationWorkerResult : IWorkerResult
-    {
-        /// <summary>
-        /// Получает или задает идентификатор станции.
-        /// </summary>
-        public long Id { get; private set; }
-        public string LocationCode { get; set; }
-        public string LocationName { get; set; }
-        public string ScannerIp {get; set;}
-
-
-        /// <summary>
-        /// Chains to the id overload, so a default result has Id 0 and three empty strings rather
-        /// than nulls.
-        /// </summary>
-        public StationRegistrationWorkerResult() : this(0)
-        {
-        }
-
-        /// <summary>
-        /// Инициализирует новый экземпляр класса.
-        /// </summary>
-        public StationRegistrationWorkerResult(long id) : this (id, string.Empty, string.Empty, string.Empty)
-        {
-        }
-
-        /// <summary>
-        /// Id is assigned only here, since its setter is private; the strings are stored as given,
-        /// null included, and stay writable.
-        /// </summary>
-        public StationRegistrationWorkerResult(long id, string locationCode, string locationName, string scannerIp)
-        {
-            Id = id;
-            LocationCode = locationCode;
-            LocationName = locationName;
-            ScannerIp = scannerIp;
-        }
-    }
-
     internal class StationRegistrationWorkerException : Exception
     {
         public StationRegistrationWorkerException(){}
