@@ -86,14 +86,14 @@ namespace CybeTro.Capture.Workers
                                     }
                                     fileCount++;
                                 }
-                                catch (Exception exDataFile)
+                                catch (Exception exPackageFile)
                                 {
-                                    Log.WriteWarning(Instances.InstancesLoad.InstanceSelected.InstanceName, string.Format("Unable to clean up file {0}: {1}", packageFile, exDataFile.Message));
+                                    Log.WriteWarning(Instances.InstancesLoad.InstanceSelected.InstanceName, string.Format("Unable to clean up file {0}: {1}", packageFile, exPackageFile.Message));
                                 }
                             }
-                            catch (Exception exPackageFile)
+                            catch (Exception exDataFile)
                             {
-                                Log.WriteWarning(Instances.InstancesLoad.InstanceSelected.InstanceName, string.Format("Unable to clean up data file {0}: {1}", packageDataFile, exPackageFile.Message));
+                                Log.WriteWarning(Instances.InstancesLoad.InstanceSelected.InstanceName, string.Format("Unable to clean up data file {0}: {1}", packageDataFile, exDataFile.Message));
                             }
                             if (InterruptionRequested)
                                 return false;
