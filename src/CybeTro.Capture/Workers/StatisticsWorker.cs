@@ -65,13 +65,13 @@ namespace CybeTro.Capture.Workers
         /// </summary>
         protected override bool DoWork(StatisticsInputParams inputParams)
         {
-            DateTime lastRunInTicks = System.DateTime.Now;
+            DateTime lastRun = System.DateTime.Now;
 
             while (!InterruptionRequested)
             {
                 Log.WriteTrace(Instances.InstancesLoad.InstanceSelected.InstanceName, "Begin StatisticsService wait thread");
                 // Wait for 10 seconds to Scan the Directories
-                while (System.DateTime.Now.Subtract(lastRunInTicks).TotalSeconds < 10.0000)
+                while (System.DateTime.Now.Subtract(lastRun).TotalSeconds < 10.0000)
                 {
                         Thread.Sleep(500);
 
@@ -120,7 +120,7 @@ namespace CybeTro.Capture.Workers
                     System.Threading.Thread.Sleep(50);
                     // The timer is reset after each attempt, success or failure, so the 10 seconds
                     // run from the end of one scan to the start of the next.
-                    lastRunInTicks = System.DateTime.Now;
+                    lastRun = System.DateTime.Now;
                 }
             }
 
