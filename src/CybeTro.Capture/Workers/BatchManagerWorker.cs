@@ -159,27 +159,27 @@ namespace CybeTro.Capture.Workers
                         foreach (EOIndex index in data.SelectedClass.Indexes)
                         {
                             // auto fill index data based on capture
-                            if (((int)index.Mode & 2) == 2)
+                            if ((index.Mode & EOIndexMode.SourceCode) == EOIndexMode.SourceCode)
                             {
                                 index.Value = data.SelectedSource.Code;
                             }
-                            else if (((int)index.Mode & 64) == 64 && ((int)index.Mode & 4) == 4)
+                            else if ((index.Mode & EOIndexMode.Ignore) == EOIndexMode.Ignore && (index.Mode & EOIndexMode.TypeCode) == EOIndexMode.TypeCode)
                             {
                                 index.Value = type.Code;
                             }
-                            else if (((int)index.Mode & 64) == 64 && ((int)index.Mode & 8) == 8)
+                            else if ((index.Mode & EOIndexMode.Ignore) == EOIndexMode.Ignore && (index.Mode & EOIndexMode.TypeListBox) == EOIndexMode.TypeListBox)
                             {
                                 index.Value = type.Name;
                             }
-                            else if (((int)index.Mode & 16) == 16)
+                            else if ((index.Mode & EOIndexMode.LocationCode) == EOIndexMode.LocationCode)
                             {
                                 index.Value = user.LocationCode;
                             }
-                            else if (((int)index.Mode & 256) == 256 && index.Value.Length == 0)
+                            else if ((index.Mode & EOIndexMode.UniqueKey) == EOIndexMode.UniqueKey && index.Value.Length == 0)
                             {
                                 index.Value = UK;
                             }
-                            else if (((int)index.Mode & 512) == 512
+                            else if ((index.Mode & EOIndexMode.Money) == EOIndexMode.Money
                                 && index.DataType == "NU"
                                 && index.Value.Contains(','))
                             {
