@@ -64,7 +64,7 @@ namespace CybeTro.Capture.Workers
                 }
 
                 // check for images selected
-                Boolean hasSource = data.Files.Where(p => (object)p.Folder != null && (object)p.Folder != (object)EOType.Empty).Any();
+                Boolean hasSource = data.Files.Where(p => p.Folder != null && p.Folder != EOType.Empty).Any();
 
                 if (data.SelectedClass.HasImage && !hasSource)
                 {
