@@ -117,19 +117,19 @@ namespace CybeTro.Capture.Workers
                         });
 
                         // notify parent
-                        BatchManagerWorkerProgress p = new BatchManagerWorkerProgress(
+                        BatchManagerWorkerProgress progress = new BatchManagerWorkerProgress(
                             outputMessage: alertMessage.ToString().TrimEnd(Environment.NewLine.ToCharArray()),
                             interaction: ProgressInteration.Question,
                             reportData: allowUpload);
 
-                        // The parent answers through p.Cancel during this call, so the flag must
+                        // The parent answers through progress.Cancel during this call, so the flag must
                         // be read after the signal returns.
-                        base.WorkerProgressSignal(p);
+                        base.WorkerProgressSignal(progress);
 
                        
                         // In Block mode the upload stops even without cancellation; only Warn lets
                         // the user continue.
-                        if (!allowUpload || p.Cancel)
+                        if (!allowUpload || progress.Cancel)
                         {
                             return false;
                         }
@@ -141,7 +141,7 @@ namespace CybeTro.Capture.Workers
                 Queue<KeyValuePair<EOBatch, IList<String>>> jobs = new Queue<KeyValuePair<EOBatch,IList<string>>>();
                 // One key is computed per run from user name, station id and a millisecond
                 // timestamp, so every batch built in this call shares the same value.
-                string UK = UniqueKey.Encode(user.UserName + Settings.Instance.Station.Id.ToString() + DateTime.Now.ToString("yyMMddHHmmssfff"));
+                string uniqueKey = UniqueKey.Encode(user.UserName + Settings.Instance.Station.Id.ToString() + DateTime.Now.ToString("yyMMddHHmmssfff"));
 
                 foreach (EOType type in data.Types)
                 {
@@ -177,7 +177,7 @@ namespace CybeTro.Capture.Workers
                             }
                             else if ((index.Mode & EOIndexMode.UniqueKey) == EOIndexMode.UniqueKey && index.Value.Length == 0)
                             {
-                                index.Value = UK;
+                                index.Value = uniqueKey;
                             }
                             else if ((index.Mode & EOIndexMode.Money) == EOIndexMode.Money
                                 && index.DataType == "NU"
@@ -269,7 +269,7 @@ namespace CybeTro.Capture.Workers
                     }
                 }
 
-                PostDefinition total = null;
+                PostDefinition postDefinition = null;
                 // Batches are packaged in queue order; the first package that fails ends the run,
                 // leaving earlier packages already created.
                 while (jobs.Count > 0)
@@ -284,13 +284,13 @@ namespace CybeTro.Capture.Workers
                         {
                             // The first batch seeds the post definition; later ones only add their
                             // type, so source, class and indexes come from the first batch.
-                            if (total == null)
+                            if (postDefinition == null)
                             {
-                                total = new PostDefinition(job.Key);
+                                postDefinition = new PostDefinition(job.Key);
                             }
                             else
                             {
-                                total.Capture.Types.Add(new POCaptureType() { Code = job.Key.Type.Code, Name = job.Key.Type.Name });
+                                postDefinition.Capture.Types.Add(new POCaptureType() { Code = job.Key.Type.Code, Name = job.Key.Type.Name });
                             }
                         }
 
@@ -301,11 +301,11 @@ namespace CybeTro.Capture.Workers
                     }
                 }
 
-                if (data.Post != null && data.Post.Result.Type != POResult.CommandType.None && total != null)
+                if (data.Post != null && data.Post.Result.Type != POResult.CommandType.None && postDefinition != null)
                 {
                     // The post-capture action runs once, after all packages are created, and only
                     // when at least one was made.
-                    RunCommandResult(total, data.Post.Result);
+                    RunCommandResult(postDefinition, data.Post.Result);
                 }
 
                 return true;
