@@ -139,7 +139,7 @@ namespace CybeTro.Capture.Workers.Capture
             bool paperDetected = true;
             // Because this is always true, Auto mode always asks for FeederDuplex. Duplex is still
             // only enabled when the device reports HasDuplex.
-            bool requestedPaperInFlat = true;
+            bool requestedDuplex = true;
 
             Log.Log.WriteTrace(Instances.InstancesLoad.InstanceSelected.InstanceName, string.Format("Source: {0}", requestedSourceType.ToString()));
 
@@ -245,7 +245,7 @@ namespace CybeTro.Capture.Workers.Capture
                     // the flatbed is used with a zero timeout, which always returns true.
                     if (deviceInfo.HasFeeder && deviceInfo.HasFlatbed)
                     {
-                        paperDetected = PreparePaperInput(device, deviceInfo, requestedPaperInFlat ? EODeviceSupportedSourceTypes.FeederDuplex : EODeviceSupportedSourceTypes.FeederSimplex, 5);
+                        paperDetected = PreparePaperInput(device, deviceInfo, requestedDuplex ? EODeviceSupportedSourceTypes.FeederDuplex : EODeviceSupportedSourceTypes.FeederSimplex, 5);
 
                         if (!paperDetected)
                         {
@@ -257,7 +257,7 @@ namespace CybeTro.Capture.Workers.Capture
                     {
                         // This recursion always targets a feeder or flatbed case, never Auto
                         // again, so it goes at most two levels deep.
-                        paperDetected = PreparePaperInput(device, deviceInfo, requestedPaperInFlat ? EODeviceSupportedSourceTypes.FeederDuplex : EODeviceSupportedSourceTypes.FeederSimplex, this.PaperDetectionTimeout);
+                        paperDetected = PreparePaperInput(device, deviceInfo, requestedDuplex ? EODeviceSupportedSourceTypes.FeederDuplex : EODeviceSupportedSourceTypes.FeederSimplex, this.PaperDetectionTimeout);
                     }
                     else
                     {
