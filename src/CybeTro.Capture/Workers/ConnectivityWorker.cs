@@ -22,8 +22,6 @@ namespace CybeTro.Capture.Workers
 
         protected override bool DoWork(WorkerInputParams inputParams)
         {
-            var strResult = string.Empty;
-
             try
             {
                 Log.WriteTrace(Instances.InstancesLoad.InstanceSelected.InstanceName, string.Format("ConnectivityWorker = {0}", System.Threading.Thread.CurrentThread.CurrentUICulture.ToString()));
