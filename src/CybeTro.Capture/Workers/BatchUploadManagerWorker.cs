@@ -117,7 +117,6 @@ namespace CybeTro.Capture.Workers
                                 if (package.SendAttempts >= inputParams.MaxErrorCount
                                     && package.Step != BatchPackage.StepInfo.Import)
                                 {
-                                    var nextAttempt = package.LastSendAttempt;
                                     if (DateTime.Now.Subtract(package.LastSendAttempt).TotalHours < 6
                                         && !inputParams.UploadPendingBatchesForcefully)
                                     {
