@@ -82,12 +82,12 @@ namespace CybeTro.Capture.Workers
                                     // Move the file to the error folder
                                     Log.WriteTrace(Instances.InstancesLoad.InstanceSelected.InstanceName, "BatchUploadService: Failed to load package from file '" + fileInfo.FullName + "' (for user '" + userProfile.UserName + "')!");
 
-                                    var b = new EOBatch();
+                                    var batch = new EOBatch();
                                     // Rebuilds only a key from the file name so the unreadable
                                     // file can still be saved under the Error step with
                                     // InvalidBatchData.
-                                    b.Key = fileInfo.Name.Replace(".xml", "");
-                                    package = new BatchPackage(b, userProfile)
+                                    batch.Key = fileInfo.Name.Replace(".xml", "");
+                                    package = new BatchPackage(batch, userProfile)
                                                   {
                                                       StatusCode = BatchPackage.StatusCodes.InvalidBatchData,
                                                       Step = BatchPackage.StepInfo.Local
@@ -184,8 +184,8 @@ namespace CybeTro.Capture.Workers
                                 if (package.Step == BatchPackage.StepInfo.Import)
                                 {
 
-                                     int Status = CheckStatus(package, inputParams);
-                                     switch (Status)
+                                     int status = CheckStatus(package, inputParams);
+                                     switch (status)
                                      {
                                          // A rejected batch goes back to Upload so its content is
                                          // sent and queued again; a missing one goes back to Local
