@@ -52,10 +52,10 @@ namespace CybeTro.Capture.Workers
 
                     // Oldest files first, so batches go to the service in the order they were
                     // created.
-                    List<FileInfo> files2 = files.OrderBy(f => f.CreationTime).ToList();
-                    for (int i = 0; i < files2.Count; i++)
+                    List<FileInfo> orderedFiles = files.OrderBy(f => f.CreationTime).ToList();
+                    for (int i = 0; i < orderedFiles.Count; i++)
                     {
-                        FileInfo file = files2[i];                        
+                        FileInfo file = orderedFiles[i];                        
                         BatchPackage package;
                         try
                         {
@@ -66,9 +66,8 @@ namespace CybeTro.Capture.Workers
                                     "' (for user '" + profile.UserName + "')!");
                                 // A package that fails to load is replaced by a placeholder keyed
                                 // by the file name and marked Unknown.
-                                var p3 = new BatchPackage(new EOBatch() { Key = file.Name }, profile);
-                                p3.StatusCode = BatchPackage.StatusCodes.Unknown;
-                                package = p3;
+                                package = new BatchPackage(new EOBatch() { Key = file.Name }, profile);
+                                package.StatusCode = BatchPackage.StatusCodes.Unknown;
                             }
                         }
                         catch (Exception ex)
@@ -108,10 +107,10 @@ namespace CybeTro.Capture.Workers
 
                 if (batchPackageList.Count > 0)
                 {
-                    List<string> batchList = new List<string>();
+                    List<string> batchIds = new List<string>();
                     // The service receives the batch IDs as one comma-separated string, e.g.
                     // "12,15,20".
-                    batchPackageList.ForEach(p => batchList.Add(p.Batch.Id.ToString()));
+                    batchPackageList.ForEach(p => batchIds.Add(p.Batch.Id.ToString()));
 
                     WorkerProgressSignal(Strings.GetString("Emitindo protocolo de entrega..."));
 
@@ -120,7 +119,7 @@ namespace CybeTro.Capture.Workers
                         wsCapture.Url = inputParams.Url;
                         // A non-negative result is the receipt number; negative values are error
                         // codes mapped below.
-                        protocolNumber = wsCapture.NewDeliveryProtocol(inputParams.UserName, ExtensionMethods.ConvertToUnsecureString(inputParams.UserPassword), inputParams.StationId, string.Join(",", batchList.ToArray()));
+                        protocolNumber = wsCapture.NewDeliveryProtocol(inputParams.UserName, ExtensionMethods.ConvertToUnsecureString(inputParams.UserPassword), inputParams.StationId, string.Join(",", batchIds.ToArray()));
                         // A negative code not listed here leaves the status at None, so that batch
                         // set is treated as accepted.
                         switch (protocolNumber)
