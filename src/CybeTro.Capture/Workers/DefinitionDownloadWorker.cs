@@ -368,13 +368,13 @@ namespace CybeTro.Capture.Workers
                     // The selected instance name becomes a file-name prefix so each instance has
                     // its own file. For example, "Main" gives "Main_SettingsDeliveryProtocol.xml",
                     // and an empty name gives "SettingsDeliveryProtocol.xml".
-                    string instanceID = Instances.InstancesLoad.InstanceSelected.InstanceName;
-                    if (instanceID != "")
+                    string instancePrefix = Instances.InstancesLoad.InstanceSelected.InstanceName;
+                    if (instancePrefix != "")
                     {
-                        instanceID += "_";
+                        instancePrefix += "_";
                     }
 
-                    var deliveryProtocolFilePath = Path.Combine(inputParams.SettingsFolder, string.Format("{0}SettingsDeliveryProtocol.xml", instanceID)); ;
+                    var deliveryProtocolFilePath = Path.Combine(inputParams.SettingsFolder, string.Format("{0}SettingsDeliveryProtocol.xml", instancePrefix));
 
                     // On first run an empty settings object is written, so the load below always
                     // finds a file.
