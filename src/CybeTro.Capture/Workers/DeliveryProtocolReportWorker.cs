@@ -181,7 +181,7 @@ namespace CybeTro.Capture.Workers
 
             // cria o titulo
             PDFFont titleFontBold = new PDFStandardFont(PDFStandardFontFace.Helvetica, 16) { Bold = true };
-            var titleSize = PDFTextEngine.GetStringHeight("Protocolo de Entrega: {0}", titleFontBold, page.Width);
+            var titleHeight = PDFTextEngine.GetStringHeight("Protocolo de Entrega: {0}", titleFontBold, page.Width);
             page.Canvas.DrawString(
                 String.Format(Strings.GetString("Protocolo de Entrega: {0}"), this._protocolNumber),
                 titleFontBold, fillBrush, this._leftMargin, topOffset
@@ -196,11 +196,11 @@ namespace CybeTro.Capture.Workers
                     Strings.GetString("Emitido em {0} para a classe {1} por {2} a partir de {3}"),
                     this._protocolIssueDate, this._protocolClass, this._protocolUser, this._protocolLocation
                 ),
-                infoFont, fillBrush, this._leftMargin, topOffset + (Single)titleSize
+                infoFont, fillBrush, this._leftMargin, topOffset + (Single)titleHeight
             );
 
             // cria o cabeçalho
-            topOffset += ((Single)titleSize + (Single)lineDescriptionHeight);
+            topOffset += ((Single)titleHeight + (Single)lineDescriptionHeight);
             page.Canvas.DrawRectangle(penBlack, solidBrushLightGray, this._leftMargin, topOffset, page.Width - this._leftMargin - this._rightMargin, this._headerHeight);
             // desenha as colunas                
             Single columnOffset = this._leftMargin;
