@@ -175,7 +175,7 @@ namespace CybeTro.Capture.Workers
             // as linhas (grid) do relatório
             PDFBrush fillBrush = new PDFBrush() { Color = new PDFRgbColor(Color.Black) };
             PDFPen penBlack = new PDFPen(new PDFRgbColor(), 1);
-            PDFFont arialFontBoldHeader = new PDFStandardFont(PDFStandardFontFace.Helvetica, _protocolFontSize) { Bold = true };
+            PDFFont headerFontBold = new PDFStandardFont(PDFStandardFontFace.Helvetica, _protocolFontSize) { Bold = true };
             PDFBrush solidBrushBlack = new PDFBrush(new PDFRgbColor());
             PDFBrush solidBrushLightGray = new PDFBrush(new PDFRgbColor(192, 192, 192));
 
@@ -232,7 +232,7 @@ namespace CybeTro.Capture.Workers
                 }
 
                 // The x position is half a column width to the right of the column's left edge.
-                page.Canvas.DrawString(itemName, arialFontBoldHeader, solidBrushBlack, columnOffset + (this._protocolFields[i].ColumnSize / 2), topOffset + (this._headerHeight / 2));
+                page.Canvas.DrawString(itemName, headerFontBold, solidBrushBlack, columnOffset + (this._protocolFields[i].ColumnSize / 2), topOffset + (this._headerHeight / 2));
                 columnOffset += (Single)this._protocolFields[i].ColumnSize;
             }
         }
