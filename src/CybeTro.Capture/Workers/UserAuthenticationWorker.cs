@@ -49,13 +49,13 @@ namespace CybeTro.Capture.Workers
                     {
                        result = proxy.ValidateUserAndVersion(inputParams.UserName, inputParams.UserPassword.ConvertToUnsecureString(), ApplicationInstance.Version);
                     }
-                    catch (SoapException sex)
+                    catch (SoapException soapException)
                     {
                         // Falls back to the version-less call only for a Client fault naming
                         // ValidateUserAndVersion, which is what a server without that method
                         // returns. Any other SOAP fault is rethrown.
-                        if (!sex.Code.Name.Equals("Client", StringComparison.InvariantCultureIgnoreCase) ||
-                            !sex.Message.EndsWith("urn:RMWSCapture/ValidateUserAndVersion."))
+                        if (!soapException.Code.Name.Equals("Client", StringComparison.InvariantCultureIgnoreCase) ||
+                            !soapException.Message.EndsWith("urn:RMWSCapture/ValidateUserAndVersion."))
                             throw;
 
                         // The server doesn't understand this call, so try a regular authentication call
