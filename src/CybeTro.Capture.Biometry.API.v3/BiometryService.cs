@@ -136,7 +136,7 @@ namespace CybeTro.Capture.Biometry.API.v3
                     return new Subject()
                     {
                         ErrorCode = result.Error.Code,
-                        ErrorDescriprion = result.Error.Description,
+                        ErrorDescription = result.Error.Description,
                     };
                 }
             }
@@ -146,7 +146,7 @@ namespace CybeTro.Capture.Biometry.API.v3
                 return new Subject()
                 {
                     ErrorCode = "666.2",
-                    ErrorDescriprion = e.Message,
+                    ErrorDescription = e.Message,
                 };
             }
         }

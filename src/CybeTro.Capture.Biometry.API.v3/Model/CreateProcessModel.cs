@@ -32,7 +32,7 @@ namespace CybeTro.Capture.Biometry.API.v3.Model
         /// The error fields only carry lookup failures back to callers and are never serialized.
         /// </summary>
         [JsonIgnore]
-        public string ErrorDescriprion { get; set; }
+        public string ErrorDescription { get; set; }
         [JsonIgnore]
         public string ErrorCode { get; set; }
     }
