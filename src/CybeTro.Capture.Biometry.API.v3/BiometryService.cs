@@ -69,7 +69,7 @@ namespace CybeTro.Capture.Biometry.API.v3
         }
         public ProcessResultModel CreateProcess(string code, string name, string gender, string base64)
         {
-            // CreateCreateProcessModel serialization runs outside the try, so a missing required
+            // CreateProcessModel serialization runs outside the try, so a missing required
             // field throws to the caller instead of returning an error model.
             var uri = new Uri(_serviceURI + "/processes");
             var body = JsonConvert.SerializeObject(new CreateProcessModel
