@@ -111,15 +111,15 @@ namespace Identity_Authenticator.OnboardingProcess
                     // through to the count check.
                     foreach (var ex in e.Flatten().InnerExceptions)
                     {
-                        if (ex is UnauthorizedAccessException authorizationAccessException)
+                        if (ex is UnauthorizedAccessException)
                         {
                             throw new Identity_AuthenticatorException("Você não tem permissão para acessar este site. Entre em contato com seu adminstrador de rede!");
                         }
-                        else if (ex is WebException webException)
+                        else if (ex is WebException)
                         {
                             throw new Identity_AuthenticatorException("Não foi possível conectar com o servidor. Tente novamente mais tarde.", e.InnerException);
                         }
-                        else if (ex is HttpRequestException httpException)
+                        else if (ex is HttpRequestException)
                         {
                             throw new Identity_AuthenticatorException("Impossível conectar-se ao servidor remoto.", e.InnerException);
                         }
