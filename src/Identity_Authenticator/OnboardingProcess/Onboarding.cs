@@ -52,8 +52,7 @@ namespace Identity_Authenticator.OnboardingProcess
             {
                 // A cached token is reused only while more than ten minutes remain before its exp
                 // claim.
-                var tokenIsValid = ValidateAccessToken(token);
-                if (tokenIsValid)
+                if (ValidateAccessToken(token))
                 {
                     return token;
                 }
@@ -98,8 +97,7 @@ namespace Identity_Authenticator.OnboardingProcess
                 // reaches the JSON parse below.
                 Task responseTask = client.SendAsync(request).ContinueWith(taskwithmsg =>
                 {
-                    HttpResponseMessage message = taskwithmsg.Result;
-                    response = message.Content.ReadAsStringAsync().Result;
+                    response = taskwithmsg.Result.Content.ReadAsStringAsync().Result;
                 });
                 try
                 {
