@@ -190,9 +190,7 @@ namespace Identity_Authenticator.OnboardingProcess
                 RSAParameters rsaParams = DotNetUtilities.ToRSAParameters((RsaPrivateCrtKeyParameters)privateKeyObject);
 
                 var rsa = new RSACryptoServiceProvider();
-                {
-                    rsa.ImportParameters(rsaParams);
-                }
+                rsa.ImportParameters(rsaParams);
 
                 var privateKey = new RsaSecurityKey(rsa);
 
