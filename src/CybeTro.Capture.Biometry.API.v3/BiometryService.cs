@@ -170,8 +170,7 @@ namespace CybeTro.Capture.Biometry.API.v3
                     }
                     using (var hResponse = httpClient.SendAsync(httpRequestMessage).Result)
                     {
-                        var sbody = hResponse.Content.ReadAsStringAsync().Result;
-                        return JsonConvert.DeserializeObject(sbody);
+                        return JsonConvert.DeserializeObject(hResponse.Content.ReadAsStringAsync().Result);
                     }
                 }
             }
