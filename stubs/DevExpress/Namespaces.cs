@@ -1,4 +1,4 @@
-// Stand-in for DevExpress WinForms (not served): namespaces that 009 imports but takes no type from. A namespace
+// Stand-in for DevExpress WinForms (not served): namespaces that the CybeTro UI library imports but takes no type from. A namespace
 // exists only with a type in it, so each holds an empty internal marker.
 namespace DevExpress.Skins.Info
 {

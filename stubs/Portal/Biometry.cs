@@ -1,8 +1,8 @@
-// Stand-in for the facial-biometry API that 005's BiometryService calls, on the portal stand-in's HTTPS side (the
+// Stand-in for the facial-biometry API that the biometry client's BiometryService calls, on the portal stand-in's HTTPS side (the
 // port of Settings.BioClientURL): POST /processes opens a selfie process for a subject (its photo kept, the
 // subject remembered by code) and answers its id; GET /subjects/{code} answers the subject. Each request needs
 // the APIKEY header Settings.BioApiKey and, as Authorization, an access token that the identity stand-in handed
-// out. Answers name their members as 005 reads them (Id, Code, Name, Gender, Error{Code, Description}).
+// out. Answers name their members as the biometry client reads them (Id, Code, Name, Gender, Error{Code, Description}).
 using System.Collections.Concurrent;
 using System.Text.Json.Nodes;
 using CybeTro.Capture.Services.Client;

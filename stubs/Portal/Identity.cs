@@ -1,4 +1,4 @@
-// Stand-in for the identity service the token clients (002, 006) ask for an access token: POST /oauth2/token
+// Stand-in for the identity service the token clients (Identity_Authenticator, CybeTro.Capture.Core) ask for an access token: POST /oauth2/token
 // with a JWT-bearer assertion, on the portal stand-in's HTTPS side (the port of Settings.PlatformAuthURL, with
 // the certificate certificate.sh makes). The assertion must be signed (RS256) with the service account's key
 // (run/identity, handed out as Settings.BioV3Certificate), name Settings.PlatformAuthISS as issuer and

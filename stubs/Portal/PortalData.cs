@@ -1,5 +1,5 @@
 // Stand-in for the capture portal's configuration store: the users, locations and capture definitions it
-// serves, read from a JSON file (portal.json). Definition entries use 007's data classes as they are.
+// serves, read from a JSON file (portal.json). Definition entries use the SOAP client's data classes as they are.
 using System.Text.Json;
 using CybeTro.Capture.Services.Client;
 

@@ -1,5 +1,5 @@
 // Stand-in for the capture portal that the client talks to: the SOAP services RMWSCapture and RMFileUploadWS
-// under http://localhost/<instance>/WS/ (the instances portal.json names), and the network probe page /ncsi.txt that 006's NetworkAvailability
+// under http://localhost/<instance>/WS/ (the instances portal.json names), and the network probe page /ncsi.txt that the core's NetworkAvailability
 // reads. Definitions come from portal.json (PORTAL_DATA); stations, batches, uploads and protocols are kept
 // across restarts in PORTAL_FILES (state.json and the merged batch files). The port is PORTAL_HTTP_PORT (80 when unset).
 using SoapCore;

@@ -1,5 +1,5 @@
 // Stand-in for the capture portal's SOAP service RMWSCapture (document/literal, namespace urn:RMWSCapture),
-// answering the web methods that the client's workers call through 007's RMWSCapture proxy.
+// answering the web methods that the client's workers call through the SOAP client's RMWSCapture proxy.
 using System.ServiceModel;
 using CybeTro.Capture.Services.Client;
 

@@ -1,4 +1,4 @@
-// Stand-in for wyDay.Controls' AutomaticUpdaterBackend, the update engine that the update service (008) drives.
+// Stand-in for wyDay.Controls' AutomaticUpdaterBackend, the update engine that the update service (CybeTro.Capture.Services.AutoUpdate) drives.
 // Only the members the service uses. It reads the version file named by -server="<url>" in wyUpdateCommandline
 // over HTTP: first line the newest version, the lines after it the changes. A version newer than the program
 // that hosts it (the assembly that calls Initialize) is an update. It raises the events in the order of the
