@@ -16,11 +16,10 @@ namespace CybeTro.Capture.UI
         {
             // The name must match the embedded file's full manifest name exactly, or
             // GetManifestResourceStream returns null.
-            String resourceName = string.Format("CybeTro.Capture.UI.Images.{0}" , (object)"CybeTro.ico");
+            String resourceName = string.Format("CybeTro.Capture.UI.Images.{0}" , "CybeTro.ico");
 
             Assembly myAssembly = System.Reflection.Assembly.GetExecutingAssembly();
-            Icon icn = new Icon(myAssembly.GetManifestResourceStream(resourceName));
-            return icn;
+            return new Icon(myAssembly.GetManifestResourceStream(resourceName));
         }
 
         public static Image GetImageFromResource(String imageName)
@@ -57,13 +56,13 @@ namespace CybeTro.Capture.UI
         {
             // Width and height must be positive. The image is stretched to exactly this size, so a
             // 200x100 image resized to 50x50 is squashed. The source is not disposed.
-            Bitmap b = new Bitmap(width, height);
-            using (Graphics g = Graphics.FromImage((Image)b))
+            Bitmap resizedImage = new Bitmap(width, height);
+            using (Graphics g = Graphics.FromImage(resizedImage))
             {
                 g.InterpolationMode = InterpolationMode.HighQualityBicubic;
                 g.DrawImage(img, 0, 0, width, height);
             }
-            return b;
+            return resizedImage;
         }
     }
 }
