@@ -34,7 +34,7 @@ namespace CybeTro.Capture.UI
                 foreach(MenuFlowItemPanel mfp in this.MenuItems)
                 {                    
                     if (this.MenuItems.IndexOf(mfp) <
-                                Convert.ToInt32(this.MenuItems.Count) - 1)
+                                this.MenuItems.Count - 1)
                         mfp.BackgroundImage = value;
                 }
             }
@@ -147,7 +147,7 @@ namespace CybeTro.Capture.UI
                 // The picture boxes get their own mouse events, so each is wired as well as the
                 // panel. The trailing panel is left unwired.
                 if (this.MenuItems.IndexOf(mfp) <
-                                Convert.ToInt32(this.MenuItems.Count) - 1)
+                                this.MenuItems.Count - 1)
                 {
                     mfp.MouseEnter += new EventHandler(MenuItem_MouseEnter);
                     mfp.MouseLeave += new EventHandler(MenuItem_MouseLeave);
