@@ -49,22 +49,22 @@ namespace CybeTro.Capture.Barcode
                 // and is shared by every barcode found on it.
                 timer.Reset();
                 timer.Start();
-                Vintasoft.Barcode.IBarcodeInfo[] ybs = vintasoftReader.ReadBarcodes(image);
+                Vintasoft.Barcode.IBarcodeInfo[] barcodeInfos = vintasoftReader.ReadBarcodes(image);
                 timer.Stop();
-                if (ybs != null)
+                if (barcodeInfos != null)
                 {
-                    foreach (var o in ybs)
+                    foreach (var barcodeInfo in barcodeInfos)
                     {
                         string typeName;
                         // Turns off non-data flags so Value holds only the payload used for the
                         // bank-slip conversion.
-                        o.ShowNonDataFlagsInValue = false;
+                        barcodeInfo.ShowNonDataFlagsInValue = false;
                         // Composite results carry their subset type, which maps to the format
                         // names in TranslateBarcodeFormat.
-                        if (o is Vintasoft.Barcode.BarcodeInfo.BarcodeSubsetInfo gs1CompositeInfo)
+                        if (barcodeInfo is Vintasoft.Barcode.BarcodeInfo.BarcodeSubsetInfo gs1CompositeInfo)
                             typeName = gs1CompositeInfo.BarcodeSubset.ToString();
                         else
-                            typeName = o.BarcodeType.ToString();
+                            typeName = barcodeInfo.BarcodeType.ToString();
 
                         barcodes.Add(new SDBarcodeResult()
                         {
@@ -73,8 +73,8 @@ namespace CybeTro.Capture.Barcode
                             Order = _order,
                             ReadDuration = timer.Elapsed,
                             BarcodeFormat = TranslateBarcodeFormat(typeName),
-                            BarcodeContent = o.Value,
-                            ResultPoints = o.Region.LeftTop.Y,
+                            BarcodeContent = barcodeInfo.Value,
+                            ResultPoints = barcodeInfo.Region.LeftTop.Y,
                         });
                     }
                 }
