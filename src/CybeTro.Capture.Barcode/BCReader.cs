@@ -205,13 +205,13 @@ namespace CybeTro.Capture.Barcode
 
                     byte[] imageBytes = workStream.ToArray();
 
-                    int totFl = 0;
+                    int pageByteCount = 0;
 
-                    PDFContentExtractor c = new PDFContentExtractor(sourceDocument.Pages[i]);
+                    PDFContentExtractor contentExtractor = new PDFContentExtractor(sourceDocument.Pages[i]);
 
                     try
                     {
-                        totFl = imageBytes.Length;
+                        pageByteCount = imageBytes.Length;
                     }
                     catch (Exception ex)
                     {
@@ -220,7 +220,7 @@ namespace CybeTro.Capture.Barcode
 
                     // The direct-bitmap branch needs a one-byte save, so nearly every page goes
                     // through the renderer below.
-                    if (totFl == 1 && c.ExtractText().Length < 64)
+                    if (pageByteCount == 1 && contentExtractor.ExtractText().Length < 64)
                         images.Add(new Bitmap(workStream));
                     else
                     {
