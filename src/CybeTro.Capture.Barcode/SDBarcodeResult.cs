@@ -73,13 +73,13 @@ namespace CybeTro.Capture.Barcode
         /// <summary>
         /// Compara o resultado do objeto atual com outro objeto do mesmo tipo e retorna um inteiro que indica se a posição do objeto atual no ordenação é anterior, posterior ou igual a da outro objeto.
         /// </summary>
-        /// <param name="b">O outro objeto a ser comparado com este objeto atual.</param>
+        /// <param name="other">O outro objeto a ser comparado com este objeto atual.</param>
         /// <returns>Um inteiro i.e. &lt; 0 O objeto atual precede a outro objeto no ordem de classificação. i.e. 0 o objeto atual ocorre na mesma posição na ordem de classificação que outro objeto. i.e. &gt; 0 O objeto atual vem após o outro objeto na ordem de classificação.</returns>
-        public int CompareTo(SDBarcodeResult b)
+        public int CompareTo(SDBarcodeResult other)
         {
             // Equal Y values compare as 0, so codes side by side on the same line keep no set
             // order.
-            return ResultPoints.CompareTo(b.ResultPoints);
+            return ResultPoints.CompareTo(other.ResultPoints);
         }
     }
 }
