@@ -127,7 +127,6 @@ namespace CybeTro.Capture.Barcode.Format
             var peso = 2;
             var soma = 0;
             var resto = 0;
-            var resultado = 0;
 
             // Validação: o código deve ser numérico.
             if (numero.IsEmpty() || !numero.IsNumeric())
@@ -159,9 +158,7 @@ namespace CybeTro.Capture.Barcode.Format
             // 0.
             resto = 10 - (soma % 10);
 
-            resultado = resto == 10 ? 0 : resto;
-
-            return resultado;
+            return resto == 10 ? 0 : resto;
         }
 
         /// <summary>
