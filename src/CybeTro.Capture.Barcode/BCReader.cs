@@ -197,11 +197,11 @@ namespace CybeTro.Capture.Barcode
                 {
                     // Each page is copied into its own one-page document so it can be saved and
                     // examined alone.
-                    PDFFixedDocument workPage = new PDFFixedDocument();
-                    workPage.Pages.Add(sourceDocument.Pages[i]);
+                    PDFFixedDocument pageDocument = new PDFFixedDocument();
+                    pageDocument.Pages.Add(sourceDocument.Pages[i]);
 
                     MemoryStream workStream = new MemoryStream();
-                    workPage.Save(workStream);
+                    pageDocument.Save(workStream);
 
                     byte[] imageBytes = workStream.ToArray();
 
