@@ -168,10 +168,10 @@ namespace CybeTro.Capture
                 else
                 {
                     InstancesLoad.InstanceSelected = new Instance();
-                    Instance Instance = InstancesLoad.InstanceList.FirstOrDefault(x => x.InstanceName == instanceName);
-                    if (Instance != null)
+                    Instance instance = InstancesLoad.InstanceList.FirstOrDefault(x => x.InstanceName == instanceName);
+                    if (instance != null)
                     {
-                        InstancesLoad.InstanceSelected = Instance;
+                        InstancesLoad.InstanceSelected = instance;
 
                         // Refaz o load das configurações para tudo apontar para a nova instância
                         Settings.Load(InstancesLoad.InstanceSelected.InstanceName);
