@@ -139,9 +139,9 @@ namespace CybeTro.Capture
 
             try
             {
-                Uri ClientAddress = null;
-                Uri.TryCreate(instanceClientAddress, UriKind.Absolute, out ClientAddress);
-                response = this.InstanceSelectByInstanceName(ClientAddress.Segments[1].TrimEnd('/'));
+                Uri clientUri = null;
+                Uri.TryCreate(instanceClientAddress, UriKind.Absolute, out clientUri);
+                response = this.InstanceSelectByInstanceName(clientUri.Segments[1].TrimEnd('/'));
             }
             catch
             {
@@ -200,9 +200,9 @@ namespace CybeTro.Capture
 
             try
             {
-                Uri ClientAddress = null;
-                Uri.TryCreate(Settings.Instance.ClientAddress, UriKind.Absolute, out ClientAddress);
-                string instanceName = ClientAddress.Segments[1].TrimEnd('/');
+                Uri clientUri = null;
+                Uri.TryCreate(Settings.Instance.ClientAddress, UriKind.Absolute, out clientUri);
+                string instanceName = clientUri.Segments[1].TrimEnd('/');
 
                 bool incluir = false;
                 InstancesLoad.InstanceSelected = InstancesLoad.InstanceList.FirstOrDefault(x => x.InstanceName == instanceName);
@@ -214,8 +214,8 @@ namespace CybeTro.Capture
                 if (InstancesLoad.InstanceSelected.InstanceName == "")
                 {
                     incluir = true;
-                    InstancesLoad.InstanceSelected.InstanceName = ClientAddress.Segments[1].TrimEnd('/');
-                    InstancesLoad.InstanceSelected.ClientAddress = ClientAddress.AbsoluteUri.Replace(ClientAddress.AbsolutePath, "") + "/" + InstancesLoad.InstanceSelected.InstanceName;
+                    InstancesLoad.InstanceSelected.InstanceName = clientUri.Segments[1].TrimEnd('/');
+                    InstancesLoad.InstanceSelected.ClientAddress = clientUri.AbsoluteUri.Replace(clientUri.AbsolutePath, "") + "/" + InstancesLoad.InstanceSelected.InstanceName;
                 }
 
                 // Dados da estação
