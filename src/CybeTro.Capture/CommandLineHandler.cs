@@ -237,12 +237,12 @@ namespace CybeTro.Capture
                 try
                 {
                     var postProtocolCommand = String.Format("{0}/post/?r=", PROTOCOL_HANDLER_IDENTIFIER);
-                    var redirectPath = commandLine.Arguments.Where(p => p.StartsWith(postProtocolCommand, StringComparison.InvariantCultureIgnoreCase)).FirstOrDefault();
-                    if (redirectPath != null && redirectPath.Length > 0)
+                    var postArgument = commandLine.Arguments.Where(p => p.StartsWith(postProtocolCommand, StringComparison.InvariantCultureIgnoreCase)).FirstOrDefault();
+                    if (postArgument != null && postArgument.Length > 0)
                     {
-                        redirectPath = redirectPath.Substring(postProtocolCommand.Length);
-                        redirectPath = HttpUtility.UrlDecode(redirectPath);
-                        return JsonConvert.DeserializeObject<PostDefinition>(redirectPath.FromBase64String());
+                        postArgument = postArgument.Substring(postProtocolCommand.Length);
+                        postArgument = HttpUtility.UrlDecode(postArgument);
+                        return JsonConvert.DeserializeObject<PostDefinition>(postArgument.FromBase64String());
                     }
                 }
                 catch (Exception ex)
