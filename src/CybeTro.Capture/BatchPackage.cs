@@ -101,9 +101,9 @@ namespace CybeTro.Capture
         /// Cria o lote na fila do usuário: compacta os arquivos, na ordem dada, no arquivo de dados e
         /// o divide em blocos do tamanho de envio (PieceFactor, em KB).
         /// </summary>
-        public static BatchPackage Create(EOBatch batch, IList<string> files, UserProfile user)
+        public static BatchPackage Create(EOBatch batch, IList<string> files, UserProfile profile)
         {
-            var package = new BatchPackage(batch, user);
+            var package = new BatchPackage(batch, profile);
             if (files.Count > 0)
             {
                 string dataFile = Path.Combine(package.GetPackagePath(), package.GetPackageDataFileName());
