@@ -66,10 +66,10 @@ namespace CybeTro.Capture.Core.Log
             {
                 severity = value;
 
-                isTrace   = ( severity == LogSeverity.None || (int)LogSeverity.Trace < (int)severity ? false : true );
-                isInfo    = ( severity == LogSeverity.None || (int)LogSeverity.Info < (int)severity ? false : true );
-                isWarning = ( severity == LogSeverity.None || (int)LogSeverity.Warning < (int)severity ? false : true );
-                isError   = ( severity == LogSeverity.None || (int)LogSeverity.Error < (int)severity ? false : true );
+                isTrace   = ( severity == LogSeverity.None || LogSeverity.Trace < severity ? false : true );
+                isInfo    = ( severity == LogSeverity.None || LogSeverity.Info < severity ? false : true );
+                isWarning = ( severity == LogSeverity.None || LogSeverity.Warning < severity ? false : true );
+                isError   = ( severity == LogSeverity.None || LogSeverity.Error < severity ? false : true );
             }
         }
 
@@ -149,7 +149,7 @@ namespace CybeTro.Capture.Core.Log
                 message += Environment.NewLine + e.Exception.ToString();
             }
 
-            Console.WriteLine( message.ToString() );
+            Console.WriteLine( message );
         }
     }
 
@@ -185,11 +185,11 @@ namespace CybeTro.Capture.Core.Log
 
                 EventLogEntryType eventLogType = EventLogEntryType.Error;
 
-                if( (int)e.Severity < (int)LogSeverity.Warning )
+                if( e.Severity < LogSeverity.Warning )
                 {
                     eventLogType = EventLogEntryType.Information;
                 }
-                else if( (int)e.Severity < (int)LogSeverity.Error )
+                else if( e.Severity < LogSeverity.Error )
                 {
                     eventLogType = EventLogEntryType.Warning;
                 }
