@@ -75,8 +75,8 @@ namespace CybeTro.Capture.Core.Validation
         {
             try
             {
-                var validaDiasUteis = CheckBusinessDate.CheckAndGetNextBusinessDay(dtData);
-                if (dtData == validaDiasUteis)
+                var nextBusinessDay = CheckBusinessDate.CheckAndGetNextBusinessDay(dtData);
+                if (dtData == nextBusinessDay)
                 {
                     return true;
                 }
@@ -182,25 +182,25 @@ namespace CybeTro.Capture.Core.Validation
         /// </summary>
         public static bool ValidateModule11( string number, int peso, char digRest10 )
         {
-            bool flag = false;
+            bool isValid = false;
 
             try
             {
                 number = number.Trim();
 
                 int soma = 0;
-                int team = 0;
+                int digitValue = 0;
 
                 char rest = ' ';
 
-                for( int i = number.Length - 2, weigth = 2; i >= 0; i-- )
+                for( int i = number.Length - 2, weight = 2; i >= 0; i-- )
                 {
-                    team = (int)Char.GetNumericValue( number[i] );
-                    if( team < 0 )
+                    digitValue = (int)Char.GetNumericValue( number[i] );
+                    if( digitValue < 0 )
                         throw new Exception( "Número Inválido" );
-                    soma = soma + (team * weigth);
-                    if( ++weigth > peso )
-                        weigth = 2;
+                    soma = soma + (digitValue * weight);
+                    if( ++weight > peso )
+                        weight = 2;
                 }
 
                 int digit = soma % 11;
@@ -211,11 +211,11 @@ namespace CybeTro.Capture.Core.Validation
                 else
                     rest = ( 11 - digit ).ToString()[0];
 
-                flag = number[number.Length - 1] == rest;
+                isValid = number[number.Length - 1] == rest;
             }
             catch( Exception ) { }
 
-            return flag;
+            return isValid;
         }
 
 
