@@ -117,8 +117,8 @@ namespace CybeTro.Capture.Core.GalritecIdentity
                 RSAParameters privKey;
                 using (System.IO.StreamReader reader = new System.IO.StreamReader(pathPrivateKey)) // private_key.pem | non_encripted_key.pem
                 {
-                    var reader2 = new PemReader(reader);
-                    var keyObject = reader2.ReadObject();
+                    var pemReader = new PemReader(reader);
+                    var keyObject = pemReader.ReadObject();
                     privKey = DotNetUtilities.ToRSAParameters((RsaPrivateCrtKeyParameters)keyObject);
                 }
 
@@ -127,13 +127,11 @@ namespace CybeTro.Capture.Core.GalritecIdentity
 
                 var key = new RsaSecurityKey(crypto);
 
-                var now = DateTime.UtcNow;
-
                 var scopes = new List<Claim> { new Claim("scope", Scope) };
                 var claimsIdentity = new ClaimsIdentity(scopes, "Custom");
 
                 //Assinatura e criacao do JWT a ser submetido
-                var tokeOptions = new SecurityTokenDescriptor
+                var tokenDescriptor = new SecurityTokenDescriptor
                 {
                     Audience = BasePath,
                     Issuer = Issuer,
@@ -146,12 +144,11 @@ namespace CybeTro.Capture.Core.GalritecIdentity
                 };
                 //https://stackoverflow.com/questions/34920415/jwt-thinks-my-tokens-are-issued-in-the-future
 
-                var tokeHandler = new JwtSecurityTokenHandler();
-                tokeHandler.SetDefaultTimesOnTokenCreation = false;
-                var token = tokeHandler.CreateToken(tokeOptions);
+                var tokenHandler = new JwtSecurityTokenHandler();
+                tokenHandler.SetDefaultTimesOnTokenCreation = false;
+                var token = tokenHandler.CreateToken(tokenDescriptor);
 
-                var encoded = tokeHandler.WriteToken(token);
-                return encoded;
+                return tokenHandler.WriteToken(token);
             }
             catch (ArgumentNullException ex)
             {
@@ -187,15 +184,15 @@ namespace CybeTro.Capture.Core.GalritecIdentity
                 if (token == "") return false;
 
                 var handler = new JwtSecurityTokenHandler();
-                var newToken = handler.ReadToken(token);
+                var securityToken = handler.ReadToken(token);
 
-                if (System.DateTime.UtcNow >= newToken.ValidTo) //verifica se o token ja expirou
+                if (System.DateTime.UtcNow >= securityToken.ValidTo) //verifica se o token ja expirou
                 {
                     Console.WriteLine("Access Token expirado! Gerando novo Acces Token.");
                     return false;
                 }
 
-                if (System.DateTime.UtcNow >= newToken.ValidTo.AddMinutes(-10)) //verifica se o token tem validade menor que 10min
+                if (System.DateTime.UtcNow >= securityToken.ValidTo.AddMinutes(-10)) //verifica se o token tem validade menor que 10min
                 {
                     Console.WriteLine("Access Token próximo de expirar! Gerando novo Acces Token.");
                     return false;
