@@ -71,13 +71,13 @@ namespace CybeTro.Capture.Core.Net {
         }
         private string ApplicationSettingsFileName {
             get {
-                var fileName = InstanceName;
+                var prefix = InstanceName;
                 // With instance "A" the file is A_Settings.xml; with no instance it is
                 // Settings.xml.
-                if (fileName != "") fileName += "_";
+                if (prefix != "") prefix += "_";
                 return Path.Combine(
                     ApplicationPath,
-                    string.Format(@"{0}Settings.xml", fileName)
+                    string.Format(@"{0}Settings.xml", prefix)
                 );
             }
         }
@@ -155,8 +155,8 @@ namespace CybeTro.Capture.Core.Net {
                     return content.Equals(this.WebProbeContent, StringComparison.InvariantCultureIgnoreCase);
                 }
             }
-            catch (WebException whe) {
-                switch (whe.Status) {
+            catch (WebException webException) {
+                switch (webException.Status) {
                     case WebExceptionStatus.Success:
                     // A protocol error means the server answered with an HTTP error status, so the
                     // network is treated as reachable.
