@@ -65,9 +65,9 @@ namespace CybeTro.Capture.Core.Log
                     }
 
                     // write entry
-                    using (System.IO.StreamWriter stream = new System.IO.StreamWriter(fs))
+                    using (System.IO.StreamWriter writer = new System.IO.StreamWriter(fs))
                     {
-                        stream.WriteLine(logEntry);
+                        writer.WriteLine(logEntry);
                     }
                     fs.Close();
                 }
