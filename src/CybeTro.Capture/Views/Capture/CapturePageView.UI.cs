@@ -117,7 +117,7 @@ namespace CybeTro.Capture.Views.Capture
                 if (item.Folder == null)
                 {
                     if (!this.fileContentUnclassifiedFileListView.Items.Any(i => i.FileName == item.FileName))
-                        this.fileContentUnclassifiedFileListView.Items.Add(new ImageListViewItem(item.FileName), this._imagetListViewItemDefaultAdapter);
+                        this.fileContentUnclassifiedFileListView.Items.Add(new ImageListViewItem(item.FileName), this._imageListViewItemDefaultAdapter);
                     continue;
                 }
 
@@ -125,7 +125,7 @@ namespace CybeTro.Capture.Views.Capture
                 // classified list only ever shows the selected type.
                 if (item.Folder != null && item.Folder == selectedType)
                 {
-                    this.fileContentClassifiedFileListView.Items.Add(new ImageListViewItem(item.FileName), this._imagetListViewItemDefaultAdapter);
+                    this.fileContentClassifiedFileListView.Items.Add(new ImageListViewItem(item.FileName), this._imageListViewItemDefaultAdapter);
                     continue;
                 }
             }

@@ -28,7 +28,7 @@ namespace CybeTro.Capture.Views.Capture
     public partial class CapturePageView : DevExpress.XtraEditors.XtraUserControl
     {
         private AsyncManager<BatchManagerWorkerProgress, bool> _batchManagerWorker;
-        private ImageListView.ImageListViewItemAdaptor _imagetListViewItemDefaultAdapter;
+        private ImageListView.ImageListViewItemAdaptor _imageListViewItemDefaultAdapter;
 
         private CapturePageData _data;
         private BindingSource _dataBindingSource;
@@ -253,7 +253,7 @@ namespace CybeTro.Capture.Views.Capture
                 _scanner = activeProfile.GetScannerDevice();
                 _webcam = activeProfile.GetWebcamDevice();
                 _fingerprint = activeProfile.GetFingerprintDevice();
-                _imagetListViewItemDefaultAdapter = new Manina.Windows.Forms.ImageListViewItemAdaptors.FileSystemAdaptor();
+                _imageListViewItemDefaultAdapter = new Manina.Windows.Forms.ImageListViewItemAdaptors.FileSystemAdaptor();
 
                 // Binding must be resumed before the post data is loaded, so the source and class
                 // selections raise CurrentChanged and the dependent controls follow.
