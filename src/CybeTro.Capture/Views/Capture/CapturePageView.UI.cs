@@ -395,7 +395,7 @@ namespace CybeTro.Capture.Views.Capture
             // current captures.
             if (post != _data.Post)
             {
-                InitializeDataBidings(post);
+                InitializeDataBindings(post);
                 _dataBindingSource.ResumeBinding();
                 _sourcesBindingSource.ResetBindings(false);
             }

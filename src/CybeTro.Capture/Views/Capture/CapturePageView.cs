@@ -109,7 +109,7 @@ namespace CybeTro.Capture.Views.Capture
             InitializeComponentResources();
 
             // Initializes the data binding of controls.
-            InitializeDataBidings();
+            InitializeDataBindings();
 
             // Pumps pending window messages so the control can paint after construction. Any
             // queued event handlers also run here, before the constructor returns.
@@ -188,14 +188,14 @@ namespace CybeTro.Capture.Views.Capture
             clearButton.ToolTip = Strings.GetString("Inicia um novo processo de indexação descartando o atual (Alt+L).");
         }
 
-        private void InitializeDataBidings()
+        private void InitializeDataBindings()
         {
             // This overload starts with no post definition. Post data is applied later by
             // LoadDataFromPost in Setup.
-            InitializeDataBidings((PostDefinition)null);
+            InitializeDataBindings((PostDefinition)null);
         }
 
-        private void InitializeDataBidings(PostDefinition post)
+        private void InitializeDataBindings(PostDefinition post)
         {
             // Data
             _data = new CapturePageData(post);
