@@ -192,7 +192,7 @@ namespace CybeTro.Capture.Views.Capture
         {
             // This overload starts with no post definition. Post data is applied later by
             // LoadDataFromPost in Setup.
-            InitializeDataBindings((PostDefinition)null);
+            InitializeDataBindings(null);
         }
 
         private void InitializeDataBindings(PostDefinition post)
@@ -262,7 +262,7 @@ namespace CybeTro.Capture.Views.Capture
                 _sourcesBindingSource.ResetBindings(false);
 
                 // Batch Scan
-                batchScanPageEdit.Value = (decimal)activeProfile.Options.BatchScanPage;
+                batchScanPageEdit.Value = activeProfile.Options.BatchScanPage;
 
                 // Post
                 LoadDataFromPost(Settings.Instance.Commands.Protocols.Post);
