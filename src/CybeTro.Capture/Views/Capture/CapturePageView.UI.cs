@@ -245,11 +245,11 @@ namespace CybeTro.Capture.Views.Capture
 
             var listBox = sender as DevExpress.XtraEditors.ListBoxControl;
 
-            Point p = new Point(e.X, e.Y);
-            p = listBox.PointToClient(p);
+            Point dropPoint = new Point(e.X, e.Y);
+            dropPoint = listBox.PointToClient(dropPoint);
             // IndexFromPoint returns -1 when the drop lands outside any item, and then the files
             // are ignored. A value that fails to parse leaves typeId at 0.
-            int itemIndex = listBox.IndexFromPoint(p);
+            int itemIndex = listBox.IndexFromPoint(dropPoint);
             if (itemIndex > -1)
             {
                 int typeId = 0;
@@ -410,7 +410,7 @@ namespace CybeTro.Capture.Views.Capture
 
                 // Required classifier types are drawn in red. Types that already hold files show
                 // their count in bold, for example "Invoice (3)".
-                Brush _brush = this._data.Types.Where(p => p.Mode == EOTypeMode.Classifier && p.Id == typeId && p.Required).Any()
+                Brush textBrush = this._data.Types.Where(p => p.Mode == EOTypeMode.Classifier && p.Id == typeId && p.Required).Any()
                     ? Brushes.Red
                     : e.Appearance.GetForeBrush(e.Cache);
 
@@ -426,13 +426,13 @@ namespace CybeTro.Capture.Views.Capture
                     {
                         e.Cache.DrawString(
                             string.Format("{0} ({1})", typeDescription, totalCaptured),
-                            boldFont, _brush,
+                            boldFont, textBrush,
                             rectangle, e.Appearance.GetStringFormat());
                     }
                 }
                 else
                 {
-                    e.Cache.DrawString(typeDescription, e.Appearance.Font, _brush, rectangle, e.Appearance.GetStringFormat());
+                    e.Cache.DrawString(typeDescription, e.Appearance.Font, textBrush, rectangle, e.Appearance.GetStringFormat());
                 }
 
                 if (((e.State) & DrawItemState.Selected) == DrawItemState.Selected && typeSelectorListBox.Focused)
