@@ -436,16 +436,16 @@ namespace CybeTro.Capture.Views.Capture
 
         private void SendBatchScan(int batchScanPage)
         {
-            List<string> lstFiles = new List<string>();
+            List<string> pageFiles = new List<string>();
             // Pages are replayed in their Order value, not their list position, so each batch
             // keeps the page sequence the user arranged.
             foreach (CapturePageData.FileCaptured file in _data.Files.OrderBy(p => p.Order))
             {
-                lstFiles.Add(file.FileName);
+                pageFiles.Add(file.FileName);
             }
 
-            int total = lstFiles.Count();
-            int cont = 0;
+            int total = pageFiles.Count();
+            int pageNumber = 0;
 
             // Any exception from the batch loop is logged, shown to the user and sets
             // _sendingError, so sendButton_Click does not call UpdateBatchScan.
@@ -455,14 +455,14 @@ namespace CybeTro.Capture.Views.Capture
                 {
                     using (BatchScanDialog dialog = new BatchScanDialog())
                     {
-                        // The page list is captured into lstFiles before this reset, so the pages
+                        // The page list is captured into pageFiles before this reset, so the pages
                         // are re-inserted one at a time from that copy. The false argument appears
                         // to keep the batch folder so the files are still on disk.
                         _data.Reset(false);
                         dialog.ProgressMaximum = total;
                         dialog.Show(this.ParentForm);
 
-                        foreach (string file in lstFiles)
+                        foreach (string file in pageFiles)
                         {
                             // The dialog is modeless, so cancelling is detected by polling its
                             // DialogResult before each page. Cancel returns with no success
@@ -472,8 +472,8 @@ namespace CybeTro.Capture.Views.Capture
                                 return;
                             }
 
-                            cont++;
-                            dialog.Message = string.Format(Strings.GetString("Enviando página {0} de {1}..."), cont, total);
+                            pageNumber++;
+                            dialog.Message = string.Format(Strings.GetString("Enviando página {0} de {1}..."), pageNumber, total);
                             dialog.UpdateDialog();
 
                             InsertCapturedFiles(new[] { file });
