@@ -328,9 +328,9 @@ namespace CybeTro.Capture.Views.Capture
                 // user are taken. Files from other users are left in place.
                 case Settings.PrinterInfo.PrinterDeviceInfo.ActMask:
                     {
-                        foreach (string printedFile in Directory.GetFiles(activeProfile.ImagePrinterFolder, "*.ini"))
+                        foreach (string iniFile in Directory.GetFiles(activeProfile.ImagePrinterFolder, "*.ini"))
                         {
-                            using (System.IO.TextReader textReader = new StreamReader(printedFile, Encoding.Default))
+                            using (System.IO.TextReader textReader = new StreamReader(iniFile, Encoding.Default))
                             {
                                 Nini.Config.IConfigSource source = new Nini.Config.IniConfigSource(textReader);
                                 if (source.Configs["Info"] != null)
@@ -364,7 +364,7 @@ namespace CybeTro.Capture.Views.Capture
                                         // so the ini may be read again on the next load.
                                         try
                                         {
-                                            File.Delete(printedFile);
+                                            File.Delete(iniFile);
                                         }
                                         catch (Exception)
                                         {
@@ -374,7 +374,7 @@ namespace CybeTro.Capture.Views.Capture
                                 else
                                 {
                                     // Delete because ini file is not valid
-                                    File.Delete(printedFile);
+                                    File.Delete(iniFile);
                                 }
                             }
                         }
